@@ -171,7 +171,7 @@ namespace NorneTro
 			
 			if(analysis_ok == 0)
 			{
-				i = PSTHControl1.psth(ref PSTHControl1.FileBuffer);	
+				PSTHControl1.psth(ref PSTHControl1.FileBuffer);	
 				PSTHControl1.DrawPSTH(ref bPSTH,ref PSTHControl1.FileBuffer);
 				PSTHpictureBox.Image = (Image) bPSTH;
 				PSTHControl1.OKSave = 1;
@@ -179,11 +179,11 @@ namespace NorneTro
 			}
 			
 			if(PSTHControl1.PSTHMode == 0)
-				i = PSTHControl1.StandardAnalysis(ref PSTHControl1.FileBuffer);
+				PSTHControl1.StandardAnalysis(ref PSTHControl1.FileBuffer);
 			else if(PSTHControl1.PSTHMode == 1)
-				i = PSTHControl1.MultiEventAnalysis(ref PSTHControl1.FileBuffer,pretime,stimtime,inttime);
+				PSTHControl1.MultiEventAnalysis(ref PSTHControl1.FileBuffer,pretime,stimtime,inttime);
 			else if(PSTHControl1.PSTHMode == 2)
-				i = PSTHControl1.SpinalAnalysis(ref PSTHControl1.FileBuffer,(int)SpinalStimulationStartPointnumericUpDown.Value);
+				PSTHControl1.SpinalAnalysis(ref PSTHControl1.FileBuffer,(int)SpinalStimulationStartPointnumericUpDown.Value);
 
 			
 
