@@ -57,8 +57,8 @@ namespace NorneTro.Tests
                 Ui.Field<NumericUpDown>(Form1, "Stim2NumericUpDown").Value = 4095;
                 SBscope[] Scope = Ui.Field<SBscope[]>(Form1, "Scope");
                 Click(Scope[0], 2);
-                Click(Scope[1], 8);
-                Click(Scope[1], 8);
+                Click(Scope[1], 5);
+                Click(Scope[1], 5);
                 Click(Scope[4], 0);
                 Form1.Close();
 
@@ -74,18 +74,124 @@ namespace NorneTro.Tests
                 Assert.Equal(4095, Ui.Field<NumericUpDown>(Form1, "Stim2NumericUpDown").Value);
                 Assert.Equal(1, Scope[0].SettingBarParameters[2].StateNumber);
                 Assert.Equal(0.005, Scope[0].Setting.VerticalScale);
-                Assert.Equal(0, Scope[1].SettingBarParameters[8].StateNumber);
+                Assert.Equal(2, Scope[1].SettingBarParameters[5].StateNumber);
+                Assert.Equal(10, Scope[1].Setting.Gain);
                 Assert.Equal(1, Scope[4].SettingBarParameters[0].StateNumber);
                 Assert.Equal(1u, DataAcquisition.StimParam[0].OutputRelay);
             });
         }
 
-        /// <summary>
-        /// A left click on the setting bar item, where the user sees it.
-        /// </summary>
-        internal static void Click(SBscope Scope, int Item)
+        [Fact]
+        public void ASettingBarClickStepsItsItemAndAppliesIt()
         {
-            Scope.PB2MouseDown(null, new MouseEventArgs(MouseButtons.Left, 1, Scope.SettingBarParameters[Item].XPosition + 2, 5, 0));
+            Ui.Run(() =>
+            {
+                Ui.NewFolder(0);
+                TraceNewExperiment Form1 = new TraceNewExperiment();
+                Form1.Show();
+                SBscope S = Ui.Field<SBscope[]>(Form1, "Scope")[0];
+                for (int Item = 0; Item < 9; Item++) Click(S, Item);
+                Assert.Equal(1, S.Setting.ChannelNumber);
+                Assert.Equal(1, S.Setting.ShowMode);
+                Assert.Equal(0.005, S.Setting.VerticalScale);
+                Assert.Equal(0.005, S.Setting.HorizentalScale);
+                Assert.Equal(-1, S.Setting.Invert);
+                Assert.Equal(5, S.Setting.Gain);
+                Assert.Equal(5, DataAcquisition.DigitalGain);
+                Assert.Equal(1.0 / 50000, S.Setting.HPFcutoff);
+                Assert.Equal(40.0 / 50000, S.Setting.LPFcutoff);
+                Assert.Equal(1, S.Setting.NotchFilterEnable);
+
+                // A right click steps back, and from the first state wraps to the last.
+                Click(S, 1, MouseButtons.Right);
+                Click(S, 1, MouseButtons.Right);
+                Assert.Equal(2, S.Setting.ShowMode);
+            });
+        }
+
+        [Fact]
+        public void TheScopeNumbersComboRebuildsOneToFourScopes()
+        {
+            Ui.Run(() =>
+            {
+                Ui.NewFolder(0);
+                TraceNewExperiment Form1 = new TraceNewExperiment();
+                Form1.Show();
+                ComboBox Combo = Ui.Field<ComboBox>(Form1, "Combo_ScopeNumbers");
+                int Boxes = Form1.Controls.OfType<PictureBox>().Count();
+                Combo.SelectedIndex = 3;
+                SBscope[] Scope = Ui.Field<SBscope[]>(Form1, "Scope");
+                Assert.Equal(4, Form1.DataAq.ScopeNumbers);
+                Assert.All(Scope.Take(4), s => Assert.Equal(9, s.ParamNumber));
+                Assert.Equal(Boxes + 4, Form1.Controls.OfType<PictureBox>().Count());
+                Combo.SelectedIndex = 0;
+                Assert.Equal(1, Form1.DataAq.ScopeNumbers);
+                Assert.Equal(Boxes - 2, Form1.Controls.OfType<PictureBox>().Count());
+            });
+        }
+
+        [Fact]
+        public void AProtocolSavedInDesignProtocolOpensAgainAndOtherFilesAreRefused()
+        {
+            Ui.Run(() =>
+            {
+                string Folder = Ui.NewFolder(0);
+                TraceNewExperiment Form1 = new TraceNewExperiment();
+                Form1.Show();
+                Ui.Field<Button>(Form1, "MakePatternButton").PerformClick();
+                Protocol Design = Ui.OpenForm<Protocol>();
+                string[] Boxes = { "RecordingTimeNumericUpDown", "TrialPeriodNumericUpDown", "TrialNumbersNumericUpDown",
+                    "NumericUpDown_T1", "NumericUpDown_T2", "NumericUpDown_T3", "NumericUpDown_N1" };
+                decimal[] Values = { 150, 200, 3, 10, 1, 5, 4 };
+                for (int i = 0; i < Boxes.Length; i++) Ui.Field<NumericUpDown>(Design, Boxes[i]).Value = Values[i];
+                Ui.Field<CheckBox>(Design, "selecti1").Checked = true;
+                Ui.Field<CheckBox>(Design, "is12").Checked = true;
+                string File1 = Path.Combine(Folder, "a.pro");
+                Ui.Field<SaveFileDialog>(Design, "saveFileDialog1").FileName = File1;
+                Ui.Answering(() => Ui.Field<MenuItem>(Design, "SaveMenu").PerformClick());
+                Design.Close();
+
+                Protocol Again = new Protocol();
+                Again.Show();
+                Ui.Field<OpenFileDialog>(Again, "openFileDialog1").FileName = File1;
+                Assert.Empty(Ui.Answering(() => Ui.Field<MenuItem>(Again, "OpenMenu").PerformClick()));
+                Assert.Equal(Values, Boxes.Select(b => Ui.Field<NumericUpDown>(Again, b).Value));
+                Assert.True(Ui.Field<CheckBox>(Again, "selecti1").Checked);
+                Assert.True(Ui.Field<CheckBox>(Again, "is12").Checked);
+                Assert.False(Ui.Field<CheckBox>(Again, "is11").Checked);
+
+                string Other = Path.Combine(Folder, "notes.txt");
+                File.WriteAllText(Other, "not a protocol");
+                Protocol Third = new Protocol();
+                Third.Show();
+                Ui.Field<OpenFileDialog>(Third, "openFileDialog1").FileName = Other;
+                Assert.Equal(new[] { "OpenProtocol" }, Ui.Answering(() => Ui.Field<MenuItem>(Third, "OpenMenu").PerformClick()));
+                Assert.True(Third.IsDisposed);
+            });
+        }
+
+        [Fact]
+        public void TheAboutMenuShowsTheVersionText()
+        {
+            Ui.Run(() =>
+            {
+                Ui.NewFolder(0);
+                About.VersionCode = "NeuroTrace : Version 1.84,  November 26 ,  2012";
+                TraceNewExperiment Form1 = new TraceNewExperiment();
+                Form1.Show();
+                Ui.Field<MenuItem>(Form1, "menuItem1").PerformClick();
+                About About1 = Ui.OpenForm<About>();
+                Assert.True(About1.Visible);
+                Assert.Contains(About1.Controls.OfType<Label>(), l => l.Text == About.VersionCode);
+            });
+        }
+
+        /// <summary>
+        /// A click on the setting bar item, where the user sees it.
+        /// </summary>
+        internal static void Click(SBscope Scope, int Item, MouseButtons Button = MouseButtons.Left)
+        {
+            Scope.PB2MouseDown(null, new MouseEventArgs(Button, 1, Scope.SettingBarParameters[Item].XPosition + 2, 5, 0));
         }
     }
 }
