@@ -70,6 +70,7 @@ namespace NorneTro
             this.EventtextBox = new System.Windows.Forms.TextBox();
             this.mainMenu1 = new System.Windows.Forms.MainMenu(this.components);
             this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.menuItem2 = new System.Windows.Forms.MenuItem();
             this.ProtocolGroup.SuspendLayout();
             this.groupBox4.SuspendLayout();
             this.PSTHgroupBox.SuspendLayout();
@@ -449,13 +450,20 @@ namespace NorneTro
             // mainMenu1
             // 
             this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem1});
+            this.menuItem1,
+            this.menuItem2});
             // 
             // menuItem1
             // 
             this.menuItem1.Index = 0;
             this.menuItem1.Text = "About";
             this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+            // 
+            // menuItem2
+            // 
+            this.menuItem2.Index = 1;
+            this.menuItem2.Text = "PSTH Analysis";
+            this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
             // 
             // NewExperiment
             // 

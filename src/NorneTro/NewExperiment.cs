@@ -174,6 +174,7 @@ namespace NorneTro
         private TextBox EventtextBox;
         private MainMenu mainMenu1;
         private MenuItem menuItem1;
+        private MenuItem menuItem2;
         private Label label2;
         private TextBox HscaleBox;
         private Label label8;
@@ -850,6 +851,12 @@ namespace NorneTro
             about1.TopMost = true;
             about1.StartPosition = FormStartPosition.CenterScreen;
             about1.Show();
+        }
+
+        private void menuItem2_Click(object sender, EventArgs e)
+        {
+            OpenPSTH PSTHAnalysis = new OpenPSTH();
+            PSTHAnalysis.Show();
         }
 
         private void PSTH_VscaleBox_TextChanged(object sender, EventArgs e)

@@ -455,7 +455,7 @@ namespace NorneTro
 			//設定位置
 			if(ParamNumber>0) SettingBarParameters[ParamNumber].XPosition=SettingBarParameters[ParamNumber-1].XPosition+SettingBarParameters[ParamNumber-1].Length+10;
 				else SettingBarParameters[ParamNumber].XPosition=5;
-			SettingBarParameters[ParamNumber].ParameterNumbers= L1;
+			SettingBarParameters[ParamNumber].ParameterNumbers= L1/2;
 			if(SettingBarParameters[ParamNumber].StateNumber >= SettingBarParameters[ParamNumber].ParameterNumbers) 
 				SettingBarParameters[ParamNumber].StateNumber=0;
 			InitSetting(Phrase[0],ParamNumber);
@@ -515,7 +515,7 @@ namespace NorneTro
 			//設定位置
 			if(ParamNumber>0) SettingBarParameters[ParamNumber].XPosition=SettingBarParameters[ParamNumber-1].XPosition+SettingBarParameters[ParamNumber-1].Length;
 				else SettingBarParameters[ParamNumber].XPosition=5;
-			SettingBarParameters[ParamNumber].ParameterNumbers= L1;
+			SettingBarParameters[ParamNumber].ParameterNumbers= L1/2;
 			if(SettingBarParameters[ParamNumber].StateNumber >= SettingBarParameters[ParamNumber].ParameterNumbers) SettingBarParameters[ParamNumber].StateNumber=0;
 			InitSetting(Phrase[0],ParamNumber);
 			

@@ -112,10 +112,10 @@ namespace NorneTro.Tests
 
         /// <summary>
         /// Runs Action while a timer answers each modal window as a user would: a file dialog is
-        /// accepted with the name it holds, a message box is closed. Returns the message boxes'
-        /// captions.
+        /// accepted with the name it holds (or FileName, typed in), a message box is closed.
+        /// Returns the message boxes' captions.
         /// </summary>
-        public static List<string> Answering(Action Action)
+        public static List<string> Answering(Action Action, string FileName = null)
         {
             List<string> Captions = new List<string>();
             System.Windows.Forms.Timer Answer = new System.Windows.Forms.Timer();
@@ -126,6 +126,8 @@ namespace NorneTro.Tests
                 {
                     if (!Open.Modal || !(Open.AcceptButton is Button)) continue;
                     if (Open.GetType().Name == "MessageBoxForm") Captions.Add(Open.Text);
+                    foreach (Control Box in Open.Controls)
+                        if (FileName != null && Box.GetType() == typeof(ComboBox) && ((ComboBox)Box).DropDownStyle == ComboBoxStyle.DropDown) Box.Text = FileName;
                     ((Button)Open.AcceptButton).PerformClick();
                 }
             };

@@ -1,0 +1,186 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace NorneTro.Tests
+{
+    public class NorneTroModeTests
+    {
+        /// <summary>
+        /// The NorneTro window with scope 0 passing the input as it is (Invert off, LF 0, HF
+        /// 10 kHz) and window 1 from 1000 to 3000, window 2 from 4000 to 8000.
+        /// </summary>
+        static NewExperiment Open(string Folder, string ProtocolFile)
+        {
+            NewExperiment Form1 = new NewExperiment();
+            Form1.Show();
+            Ui.Field<TextBox>(Form1, "RFNBox").Text = Path.Combine(Folder, "rec");
+            Ui.Field<TextBox>(Form1, "SFNBox").Text = ProtocolFile;
+            SBscope S = Form1.Scope[0];
+            NeuroTraceWindowTests.Click(S, 3);
+            NeuroTraceWindowTests.Click(S, 5, MouseButtons.Right);
+            for (int i = 0; i < 4; i++) NeuroTraceWindowTests.Click(S, 6);
+            DataAcquisition.Window[0].Level1 = 1000;
+            DataAcquisition.Window[0].Level2 = 3000;
+            DataAcquisition.Window[1].Level1 = 8000;
+            DataAcquisition.Window[1].Level2 = 4000;
+            return Form1;
+        }
+
+        /// <summary>
+        /// Each 100 ms trial has spikes of 2000 at 10 and 30 ms and of 6000 at 20 and 60 ms.
+        /// </summary>
+        static void Spikes(string Folder, int Trials)
+        {
+            Func<int, int, bool> At = (f, Ms) => f % 5000 >= Ms * 50 && f % 5000 < Ms * 50 + 25;
+            Files.Frames(Folder, Trials * 5000, f => At(f, 10) || At(f, 30) ? 2000 : At(f, 20) || At(f, 60) ? 6000 : 0, f => 0);
+        }
+
+        static void Run(NewExperiment Form1)
+        {
+            Button Start = Form1.Controls.OfType<Button>().Single(b => b.Name == "StartButton");
+            Start.PerformClick();
+            Assert.Equal("Stop", Start.Text);
+            Assert.True(Ui.WaitFor(() => Start.Text == "Start"));
+        }
+
+        static int[] Bins(int[] Counts)
+        {
+            return Enumerable.Range(0, Counts.Length).Where(i => Counts[i] != 0).ToArray();
+        }
+
+        static bool Shows(PictureBox Box, Color Color1)
+        {
+            Bitmap b = (Bitmap)Box.Image;
+            for (int x = 0; x < b.Width; x++)
+                for (int y = 0; y < b.Height; y++)
+                    if (b.GetPixel(x, y).ToArgb() == Color1.ToArgb()) return true;
+            return false;
+        }
+
+        [Fact]
+        public void EachSpikeWindowCountsItsOwnSpikesDrawsThemAndShowsItsPSTH()
+        {
+            Ui.Run(() =>
+            {
+                string Folder = Ui.NewFolder(1);
+                Spikes(Folder, 3);
+                NewExperiment Form1 = Open(Folder, Files.Protocol(Path.Combine(Folder, "a.pro"), 100, 100, 3));
+                Run(Form1);
+                int[][] PSTH = Form1.DataAq.Protocol[0].PSTH;
+                Assert.Equal(new[] { 10, 30 }, Bins(PSTH[0]));
+                Assert.Equal(new[] { 20, 60 }, Bins(PSTH[1]));
+                Assert.Equal(new[] { 3, 3, 3, 3 }, new[] { PSTH[0][10], PSTH[0][30], PSTH[1][20], PSTH[1][60] });
+                Assert.Equal(new[] { 3, 3 }, new[] { Form1.DataAq.PSTH[0][10], Form1.DataAq.PSTH[1][60] });
+                Assert.True(Shows(Ui.Field<PictureBox>(Form1, "pictureBox7"), Color.Yellow));
+                Assert.True(Shows(Ui.Field<PictureBox>(Form1, "pictureBox8"), Color.Yellow));
+                foreach (SBscope Spike in new[] { Form1.Scope[1], Form1.Scope[2] })
+                    Assert.Contains(Spike.Screen3.Where((b, i) => i % 4 == 1), b => b == 255);
+            });
+        }
+
+        [Fact]
+        public void ThePSTHControlsRedrawTheHistogramFromTheCounts()
+        {
+            Ui.Run(() =>
+            {
+                Ui.NewFolder(1);
+                NewExperiment Form1 = new NewExperiment();
+                Form1.Show();
+                int[][] Counts = { new int[100], new int[100] };
+                Counts[0][12] = 2;
+                Counts[0][17] = 1;
+                Counts[0][45] = 4;
+                Form1.DataAq.Protocol[0].PSTH = Counts;
+                Ui.Field<TextBox>(Form1, "textBox_BS").Text = "10";
+                Assert.Equal(new[] { 0, 3, 0, 0, 4, 0 }, Form1.DataAq.PSTH[0].Take(6));
+                Ui.Field<TextBox>(Form1, "ShowFromtextBox").Text = "15";
+                Assert.Equal(new[] { 1, 0, 0, 4, 0 }, Form1.DataAq.PSTH[0].Take(5));
+
+                Ui.Field<TextBox>(Form1, "HscaleBox").Text = "3";
+                Ui.Field<TextBox>(Form1, "PSTH_VscaleBox").Text = "2";
+                Bitmap Shown = (Bitmap)Ui.Field<PictureBox>(Form1, "pictureBox7").Image;
+                int Bottom = Shown.Height - 1;
+                Assert.Equal(Color.Yellow.ToArgb(), Shown.GetPixel(10, Bottom - 7).ToArgb());
+                Assert.Equal(Color.Black.ToArgb(), Shown.GetPixel(10, Bottom - 8).ToArgb());
+                Assert.Equal(Color.Black.ToArgb(), Shown.GetPixel(12, Bottom).ToArgb());
+                Assert.Equal(Color.Yellow.ToArgb(), Shown.GetPixel(1, Bottom - 1).ToArgb());
+                Assert.Equal(Color.Black.ToArgb(), Shown.GetPixel(1, Bottom - 2).ToArgb());
+            });
+        }
+
+        [Fact]
+        public void TheRunsPSTHFileOpensInThePSTHAnalysisWindowWithTheSameCounts()
+        {
+            Ui.Run(() =>
+            {
+                string Folder = Ui.NewFolder(1);
+                Spikes(Folder, 3);
+                NewExperiment Form1 = Open(Folder, Files.Protocol(Path.Combine(Folder, "a.pro"), 100, 100, 3));
+                Run(Form1);
+                string PSTHFile = Path.Combine(Folder, "rec.psth");
+                Ui.Answering(() => Ui.Field<MenuItem>(Form1, "menuItem2").PerformClick(), PSTHFile);
+                OpenPSTH Analysis = Ui.OpenForm<OpenPSTH>();
+                PSTHControl.SpikeFileBuffer Buffer = Analysis.PSTHControl1.FileBuffer;
+                Assert.Equal(new[] { 3, 100, 100 }, new[] { Buffer.TrialNumbers, Buffer.TrialPeriod, Buffer.RecoringTime });
+                Assert.Equal(new[] { 10, 30 }, Bins(Buffer.buf.Take(100).ToArray()));
+                Assert.Equal(3, Buffer.buf[10]);
+                Ui.Field<ComboBox>(Analysis, "SpikeChannelCombo").SelectedItem = 2;
+                Buffer = Analysis.PSTHControl1.FileBuffer;
+                Assert.Equal(new[] { 20, 60 }, Bins(Buffer.buf.Take(100).ToArray()));
+                Assert.Equal(6, Buffer.PSTH.Sum());
+
+                string Result = Path.Combine(Folder, "result.txt");
+                Ui.Field<TextBox>(Analysis, "ResultFileNametextBox").Text = Result;
+                Ui.Field<Button>(Analysis, "SaveResultbutton").PerformClick();
+                Assert.StartsWith("Standard PSTH Analysis Mode", File.ReadAllText(Result));
+                Assert.Contains(PSTHFile + "\t\t2\t", File.ReadAllText(Result));
+
+                string Picture = Path.Combine(Folder, "psth.PNG");
+                Ui.Answering(() => Ui.Field<ToolStripMenuItem>(Analysis, "saveAaPictureToolStripMenuItem").PerformClick(), Picture);
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(Picture).Take(4));
+
+                Analysis.Close();
+                File.WriteAllText(Path.Combine(Folder, "notes.txt"), "SBC not a PSTH file");
+                Assert.Equal(new[] { "OpenPSTH" }, Ui.Answering(() => Ui.Field<MenuItem>(Form1, "menuItem2").PerformClick(), Path.Combine(Folder, "notes.txt")));
+                Assert.Null(Ui.Field<PictureBox>(Ui.OpenForm<OpenPSTH>(), "PSTHpictureBox").Image);
+            });
+        }
+
+        [Fact]
+        public void MultiProtocolKeepsOnePSTHARunAndWithoutItEveryRunUsesProtocol1()
+        {
+            Ui.Run(() =>
+            {
+                string Folder = Ui.NewFolder(1);
+                Spikes(Folder, 3);
+                NewExperiment Form1 = Open(Folder, Files.Protocol(Path.Combine(Folder, "three.pro"), 100, 100, 3));
+                CheckBox Multi = Ui.Field<CheckBox>(Form1, "checkBox1");
+                ComboBox Pick = Ui.Field<ComboBox>(Form1, "PSTHcomboBox");
+                Multi.Checked = true;
+                Run(Form1);
+                Ui.Field<TextBox>(Form1, "SFNBox").Text = Files.Protocol(Path.Combine(Folder, "one.pro"), 100, 100, 1);
+                Run(Form1);
+                Assert.Equal(1, Form1.DataAq.ActiveProtocol);
+                Pick.SelectedItem = "Protocol 01";
+                Assert.Equal(3, Form1.DataAq.PSTH[0][10]);
+                Pick.SelectedItem = "Protocol 02";
+                Assert.Equal(1, Form1.DataAq.PSTH[0][10]);
+                Pick.SelectedItem = "Auto";
+                Assert.Equal(1, Form1.DataAq.PSTH[1][60]);
+
+                Multi.Checked = false;
+                Ui.Field<TextBox>(Form1, "SFNBox").Text = Path.Combine(Folder, "three.pro");
+                Run(Form1);
+                Run(Form1);
+                Assert.Equal(0, Form1.DataAq.ActiveProtocol);
+                Assert.Equal(3, Form1.DataAq.Protocol[0].PSTH[0][10]);
+                Assert.Equal(1, Form1.DataAq.Protocol[1].PSTH[0][10]);
+                Assert.Null(Form1.DataAq.Protocol[2].PSTH);
+            });
+        }
+    }
+}
