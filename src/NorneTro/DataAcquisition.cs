@@ -87,6 +87,7 @@ namespace NorneTro
         private int CompletedTrials;
         private StreamWriter EventWriter;
         private BinaryWriter PSTHWriter;
+        private Audio Sound;
         private byte[] TrialSpikes;
         private bool[] InSpike = new bool[2];
         private double[] Peak = new double[2];
@@ -268,8 +269,10 @@ namespace NorneTro
             Array.Clear(EventStatus, 0, EventStatus.Length);
             EventWriter = new StreamWriter(RFNBox.Text + ".evt");
             PSTHWriter = null;
+            Sound = null;
             if (TraceOrCometOrCardio != 0)
             {
+                Sound = new Audio();
                 // PSTH file version 1/1: header, one enable byte per trial from byte 100, then one
                 // byte per ms of each trial with bit w set when window w fired in that ms.
                 PSTHWriter = new BinaryWriter(new FileStream(RFNBox.Text + ".psth", FileMode.Create, FileAccess.Write));
@@ -333,6 +336,8 @@ namespace NorneTro
                     if (TraceOrCometOrCardio != 0) SpikeWindows(Signal0, t);
                     if (t % 5 == 0)
                     {
+                        if (Sound != null && Audio.AudioMode == 1) Sound.Add((int)Signal0);
+                        else if (Sound != null && (Audio.AudioMode == 0 || !InSpike[Audio.AudioMode - 2])) Sound.Add(0);
                         TimeElapsed++;
                         if (t % 5000 == 0) ShowElapsedTime(Trial);
                     }
@@ -387,6 +392,9 @@ namespace NorneTro
                     continue;
                 }
                 InSpike[w] = false;
+                // The audio of this window gets the spike's samples at 10 kHz, or silence as long.
+                if (Sound != null && Audio.AudioMode == 2 + w)
+                    for (int i = 0; i < SpikeLength[w]; i += 5) Sound.Add(Peak[w] < High ? SpikeSamples[w][i] : 0);
                 if (Peak[w] >= High) continue;
                 int Ms = SpikeStart[w] / 50;
                 if (Ms < RecordingTime)
@@ -454,6 +462,7 @@ namespace NorneTro
                 PSTHWriter.Close();
                 PSTHRefresh(ActiveProtocol);
             }
+            if (Sound != null) Sound.Dispose();
             SBscope.RunningStatus = 0;
             StartButton.Text = "Start";
         }

@@ -13,7 +13,7 @@ namespace NorneTro.Tests
         /// The NorneTro window with scope 0 passing the input as it is (Invert off, LF 0, HF
         /// 10 kHz) and window 1 from 1000 to 3000, window 2 from 4000 to 8000.
         /// </summary>
-        static NewExperiment Open(string Folder, string ProtocolFile)
+        internal static NewExperiment Open(string Folder, string ProtocolFile)
         {
             NewExperiment Form1 = new NewExperiment();
             Form1.Show();
@@ -33,13 +33,13 @@ namespace NorneTro.Tests
         /// <summary>
         /// Each 100 ms trial has spikes of 2000 at 10 and 30 ms and of 6000 at 20 and 60 ms.
         /// </summary>
-        static void Spikes(string Folder, int Trials)
+        internal static void Spikes(string Folder, int Trials)
         {
             Func<int, int, bool> At = (f, Ms) => f % 5000 >= Ms * 50 && f % 5000 < Ms * 50 + 25;
             Files.Frames(Folder, Trials * 5000, f => At(f, 10) || At(f, 30) ? 2000 : At(f, 20) || At(f, 60) ? 6000 : 0, f => 0);
         }
 
-        static void Run(NewExperiment Form1)
+        internal static void Run(NewExperiment Form1)
         {
             Button Start = Form1.Controls.OfType<Button>().Single(b => b.Name == "StartButton");
             Start.PerformClick();

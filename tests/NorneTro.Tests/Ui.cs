@@ -84,6 +84,7 @@ namespace NorneTro.Tests
             SBscope.RunningStatus = 0;
             Environment.SetEnvironmentVariable("FTD2XX_LOG", Path.Combine(Folder, "ftdi.log"));
             Environment.SetEnvironmentVariable("FTD2XX_DATA", null);
+            Environment.SetEnvironmentVariable("WAVE_OUT", Path.Combine(Folder, "sound.raw"));
             return Folder;
         }
 
