@@ -1379,8 +1379,7 @@ namespace NorneTro
 
             for (num = 0; num < 2; num++)
             {
-                AdvancedRiseTimeValue[0] = br.ReadUInt32();
-                RiseTime2 = br.ReadUInt32();
+                AdvancedRiseTimeValue[num] = br.ReadUInt32();
                 ActiveChannelChanged = 1;
 
                 ActiveChannelChanged = 0;

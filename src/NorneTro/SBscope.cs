@@ -1221,7 +1221,7 @@ namespace NorneTro
 			{
 				if(Setting.FileStatus == 0) 
 				{
-					Setting.RecordingFileStream = new FileStream(Setting.RecordingFileName+".Trace", FileMode.OpenOrCreate, FileAccess.Write);
+					Setting.RecordingFileStream = new FileStream(Setting.RecordingFileName+".Trace", FileMode.Create, FileAccess.Write);
 					Setting.RecordingBinaryWriter = new BinaryWriter(Setting.RecordingFileStream);
 					Setting.FileStatus =1;
 				} 

@@ -160,6 +160,23 @@ namespace NorneTro.Tests
                 Assert.True(Ui.Field<CheckBox>(Again, "is12").Checked);
                 Assert.False(Ui.Field<CheckBox>(Again, "is11").Checked);
 
+                // A version 4 file opens in advanced mode, and saves and opens again as version 4.
+                string Advanced = Files.Protocol(Path.Combine(Folder, "b.pro"), 70, 90, 6, 4);
+                for (int Pass = 0; Pass < 2; Pass++)
+                {
+                    Protocol Fourth = new Protocol();
+                    Fourth.Show();
+                    Ui.Field<OpenFileDialog>(Fourth, "openFileDialog1").FileName = Advanced;
+                    Assert.Empty(Ui.Answering(() => Ui.Field<MenuItem>(Fourth, "OpenMenu").PerformClick()));
+                    Assert.Equal(new decimal[] { 70, 90, 6, 1, 2, 3 }, Boxes.Take(6).Select(b => Ui.Field<NumericUpDown>(Fourth, b).Value));
+                    Assert.True(Ui.Field<RadioButton>(Fourth, "Saveradio2").Checked);
+                    Advanced = Path.Combine(Folder, "c" + Pass + ".pro");
+                    Ui.Field<SaveFileDialog>(Fourth, "saveFileDialog1").FileName = Advanced;
+                    Ui.Answering(() => Ui.Field<MenuItem>(Fourth, "SaveMenu").PerformClick());
+                    Assert.Equal(4, BitConverter.ToInt32(File.ReadAllBytes(Advanced), 8));
+                    Fourth.Close();
+                }
+
                 string Other = Path.Combine(Folder, "notes.txt");
                 File.WriteAllText(Other, "not a protocol");
                 Protocol Third = new Protocol();

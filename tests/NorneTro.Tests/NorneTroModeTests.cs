@@ -162,7 +162,7 @@ namespace NorneTro.Tests
                 ComboBox Pick = Ui.Field<ComboBox>(Form1, "PSTHcomboBox");
                 Multi.Checked = true;
                 Run(Form1);
-                Ui.Field<TextBox>(Form1, "SFNBox").Text = Files.Protocol(Path.Combine(Folder, "one.pro"), 100, 100, 1);
+                Ui.Field<TextBox>(Form1, "SFNBox").Text = Files.Protocol(Path.Combine(Folder, "one.pro"), 100, 100, 1, 3);
                 Run(Form1);
                 Assert.Equal(1, Form1.DataAq.ActiveProtocol);
                 Pick.SelectedItem = "Protocol 01";

@@ -89,7 +89,8 @@ namespace NorneTro.Tests
             {
                 string Folder = Ui.NewFolder(0);
                 Files.Frames(Folder, 50, f => 100, f => 200);
-                TraceNewExperiment Form1 = Open(Folder, Files.Protocol(Path.Combine(Folder, "long.pro"), 1000, 1000, 100));
+                File.WriteAllBytes(Path.Combine(Folder, "rec-1.Trace"), new byte[1000000]);
+                TraceNewExperiment Form1 = Open(Folder, Files.Protocol(Path.Combine(Folder, "long.pro"), 1000, 1000, 100, 4));
                 Button Start1 = Start(Form1);
                 Start1.PerformClick();
                 Assert.True(Ui.WaitFor(() => Form1.DataAq.TimeElapsed > 2000));
