@@ -248,17 +248,6 @@ namespace NorneTro
             Protocol[p].RecordingFile = RFNBox.Text;
             Protocol[p].PSTH = new int[][] { new int[RecordingTime], new int[RecordingTime] };
 
-            byte[] Load = new byte[1 + Words.Length * 4];
-            Load[0] = protocol_load;
-            Buffer.BlockCopy(Words, 0, Load, 1, Words.Length * 4);
-            SendFrame(Load);
-            SetRelays(StimParam[0].OutputRelay, StimParam[0].PolarityRelay, (uint)Stim1.Value, 0);
-            SetRelays(StimParam[1].OutputRelay, StimParam[1].PolarityRelay, (uint)Stim2.Value, 1);
-            SBscope.Stim1OutputSettingReq = 0;
-            SBscope.Stim2OutputSettingReq = 0;
-            USBportAStatus = USBportA.Purge(FTDI.FT_PURGE.FT_PURGE_RX);
-            WriteCommand(data_acquisition_start);
-
             for (int n = 0; n < ScopeNumbers; n++)
             {
                 Scope[n].Setting.RecordingFileName = RFNBox.Text + "-" + (n + 1);
@@ -272,7 +261,6 @@ namespace NorneTro
             Sound = null;
             if (TraceOrCometOrCardio != 0)
             {
-                Sound = new Audio();
                 // PSTH file version 1/1: header, one enable byte per trial from byte 100, then one
                 // byte per ms of each trial with bit w set when window w fired in that ms.
                 PSTHWriter = new BinaryWriter(new FileStream(RFNBox.Text + ".psth", FileMode.Create, FileAccess.Write));
@@ -282,7 +270,19 @@ namespace NorneTro
                 PSTHWriter.Seek(100, SeekOrigin.Begin);
                 for (int k = 0; k < TrialNumbers; k++) PSTHWriter.Write((byte)1);
                 TrialSpikes = new byte[RecordingTime];
+                Sound = new Audio();
             }
+
+            byte[] Load = new byte[1 + Words.Length * 4];
+            Load[0] = protocol_load;
+            Buffer.BlockCopy(Words, 0, Load, 1, Words.Length * 4);
+            SendFrame(Load);
+            SetRelays(StimParam[0].OutputRelay, StimParam[0].PolarityRelay, (uint)Stim1.Value, 0);
+            SetRelays(StimParam[1].OutputRelay, StimParam[1].PolarityRelay, (uint)Stim2.Value, 1);
+            SBscope.Stim1OutputSettingReq = 0;
+            SBscope.Stim2OutputSettingReq = 0;
+            USBportAStatus = USBportA.Purge(FTDI.FT_PURGE.FT_PURGE_RX);
+            WriteCommand(data_acquisition_start);
 
             Frame = 0;
             Frames = (long)TrialPeriod * 50 * TrialNumbers;
