@@ -498,7 +498,7 @@ namespace NorneTro
             ConfigStr[j] = SFNBox.Text; j++;
             // Line breaks are encoded as " End;" so one file line holds the whole event list;
             // LoadSetting reverses this.
-            ConfigStr[j] = EventtextBox.Text.Replace("\r\n"," End;"); j++;
+            ConfigStr[j] = EventtextBox.Text.Replace("\r\n","\n").Replace("\n"," End;"); j++;
             ConfigStr[j] = Convert.ToString(Stim1NumericUpDown.Value); j++;
             ConfigStr[j] = Convert.ToString(Stim2NumericUpDown.Value); j++;
 

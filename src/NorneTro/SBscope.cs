@@ -422,8 +422,7 @@ namespace NorneTro
 			string Str1=Phrase[1];
 			string [] Phrase1 = Str1.Split(',');
 			
-			// L1 counts labels and values together, so in the example it is 4 while only 2 states
-			// exist.
+			// L1 counts labels and values together, so there are L1/2 states.
 			int L1=Phrase1.Length;
 			SettingBarParameters[ParamNumber].Text=Phrase[0]+":";
 			

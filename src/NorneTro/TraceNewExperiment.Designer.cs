@@ -229,7 +229,7 @@ Message1, RFNBox, SFNBox,  pictureBoxElapsedTime,
             counter++;
             ConfigStr[counter] = SFNBox.Text;
             counter++;
-            ConfigStr[counter] = EventtextBox.Text.Replace("\r\n", " End;");
+            ConfigStr[counter] = EventtextBox.Text.Replace("\r\n", "\n").Replace("\n", " End;");
             counter++;
             ConfigStr[counter] = System.Convert.ToString(Stim1NumericUpDown.Value);
             counter++;

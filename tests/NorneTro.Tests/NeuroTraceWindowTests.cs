@@ -52,7 +52,7 @@ namespace NorneTro.Tests
                 Form1.Show();
                 Form1.RFNBox.Text = Path.Combine(Folder, "rec");
                 Ui.Field<TextBox>(Form1, "SFNBox").Text = Path.Combine(Folder, "a.pro");
-                Ui.Field<TextBox>(Form1, "EventtextBox").Text = "drug in\r\nwash";
+                Ui.Field<TextBox>(Form1, "EventtextBox").Text = "drug in\ndrug out\nwash";
                 Ui.Field<NumericUpDown>(Form1, "Stim1NumericUpDown").Value = 120;
                 Ui.Field<NumericUpDown>(Form1, "Stim2NumericUpDown").Value = 4095;
                 SBscope[] Scope = Ui.Field<SBscope[]>(Form1, "Scope");
@@ -69,7 +69,7 @@ namespace NorneTro.Tests
                 Scope = Ui.Field<SBscope[]>(Form1, "Scope");
                 Assert.Equal(Path.Combine(Folder, "rec"), Form1.RFNBox.Text);
                 Assert.Equal(Path.Combine(Folder, "a.pro"), Ui.Field<TextBox>(Form1, "SFNBox").Text);
-                Assert.Equal("drug in\r\nwash", Ui.Field<TextBox>(Form1, "EventtextBox").Text.TrimEnd());
+                Assert.Equal("drug in\ndrug out\nwash", Ui.Field<TextBox>(Form1, "EventtextBox").Text.Replace("\r\n", "\n").TrimEnd());
                 Assert.Equal(120, Ui.Field<NumericUpDown>(Form1, "Stim1NumericUpDown").Value);
                 Assert.Equal(4095, Ui.Field<NumericUpDown>(Form1, "Stim2NumericUpDown").Value);
                 Assert.Equal(1, Scope[0].SettingBarParameters[2].StateNumber);

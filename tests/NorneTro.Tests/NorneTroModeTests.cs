@@ -62,6 +62,32 @@ namespace NorneTro.Tests
         }
 
         [Fact]
+        public void ClosingSavesTheSettingsThatTheNextStartRestores()
+        {
+            Ui.Run(() =>
+            {
+                string Folder = Ui.NewFolder(1);
+                NewExperiment Form1 = Open(Folder, Path.Combine(Folder, "a.pro"));
+                Ui.Field<TextBox>(Form1, "EventtextBox").Text = "drug in\ndrug out\nwash";
+                Ui.Field<NumericUpDown>(Form1, "Stim1NumericUpDown").Value = 120;
+                Ui.Field<CheckBox>(Form1, "checkBox1").Checked = false;
+                int[] States = Form1.Scope[0].SettingBarParameters.Take(Form1.Scope[0].ParamNumbers1).Select(p => p.StateNumber).ToArray();
+                Form1.Close();
+                DataAcquisition.Window[0].Level1 = DataAcquisition.Window[1].Level2 = 0;
+
+                Form1 = new NewExperiment();
+                Form1.Show();
+                Assert.Equal(Path.Combine(Folder, "rec"), Ui.Field<TextBox>(Form1, "RFNBox").Text);
+                Assert.Equal(Path.Combine(Folder, "a.pro"), Ui.Field<TextBox>(Form1, "SFNBox").Text);
+                Assert.Equal("drug in\ndrug out\nwash", Ui.Field<TextBox>(Form1, "EventtextBox").Text.Replace("\r\n", "\n").TrimEnd());
+                Assert.Equal(120, Ui.Field<NumericUpDown>(Form1, "Stim1NumericUpDown").Value);
+                Assert.Equal(States, Form1.Scope[0].SettingBarParameters.Take(States.Length).Select(p => p.StateNumber));
+                Assert.Equal(new[] { 1000, 4000 }, new[] { DataAcquisition.Window[0].Level1, DataAcquisition.Window[1].Level2 });
+                Assert.Equal(0, Form1.DataAq.MultiProtocolEnable);
+            });
+        }
+
+        [Fact]
         public void EachSpikeWindowCountsItsOwnSpikesDrawsThemAndShowsItsPSTH()
         {
             Ui.Run(() =>
