@@ -333,6 +333,9 @@ namespace NorneTro
                             S.SaveSignal((int)x, S.Setting.CurrentTime);
                         }
                     }
+                    // The trace is pushed to the screen when the recording time ends; it stays
+                    // there while the next trial's sweep erases ahead of its pen.
+                    if (t == RecordingTime * 50 - 1) for (int n = 0; n < ScopeNumbers; n++) Scope[n].Refresh();
                     if (TraceOrCometOrCardio != 0) SpikeWindows(Signal0, t);
                     if (t % 5 == 0)
                     {
@@ -351,7 +354,7 @@ namespace NorneTro
 
         private void TrialStart(int Trial)
         {
-            for (int n = 0; n < ScopeNumbers; n++) Scope[n].DrawScope();
+            if (Trial == 0) for (int n = 0; n < ScopeNumbers; n++) Scope[n].DrawScope();
             InSpike[0] = InSpike[1] = false;
             if (TrialSpikes != null) Array.Clear(TrialSpikes, 0, TrialSpikes.Length);
             ShowElapsedTime(Trial);

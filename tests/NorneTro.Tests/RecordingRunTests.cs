@@ -58,6 +58,26 @@ namespace NorneTro.Tests
         }
 
         [Fact]
+        public void OneTraceModeLeavesEachTrialsTraceOnTheScreenAtTheFastestTimeBase()
+        {
+            Ui.Run(() =>
+            {
+                string Folder = Ui.NewFolder(0);
+                Files.Frames(Folder, 3 * 20 * 50, f => (int)(10 * Math.Sin(f / 318.3)), f => 0);
+                TraceNewExperiment Form1 = Open(Folder, Files.Protocol(Path.Combine(Folder, "a.pro"), 20, 20, 3));
+                SBscope Scope = Ui.Field<SBscope[]>(Form1, "Scope")[0];
+                NeuroTraceWindowTests.Click(Scope, 1);
+                Assert.Equal(0.002, Scope.Setting.HorizentalScale);
+                Start(Form1).PerformClick();
+                Assert.True(Ui.WaitFor(() => Start(Form1).Text == "Start"));
+
+                System.Drawing.Bitmap Shown = (System.Drawing.Bitmap)Ui.Field<PictureBox>(Scope, "PB1").Image;
+                int Signal = Scope.Setting.SignalColor.ToArgb();
+                Assert.Contains(Enumerable.Range(0, Shown.Width * Shown.Height), i => Shown.GetPixel(i % Shown.Width, i / Shown.Width).ToArgb() == Signal);
+            });
+        }
+
+        [Fact]
         public void AMissingOrInvalidProtocolFileStartsNoRun()
         {
             Ui.Run(() =>
