@@ -711,7 +711,7 @@ namespace NorneTro
             current_time2 = (int)DataAq.TimeElapsed / DataAq.SampleRate;
             // The fallback names e1 to e5 are appended so the split always yields at least five
             // entries. Blank lines are dropped, so with two user lines F3 gets "e1".
-            string EventTemp = EventtextBox.Text+"e1\r\ne2\r\ne3\r\ne4\r\ne5\r\n";
+            string EventTemp = EventtextBox.Text+"\r\ne1\r\ne2\r\ne3\r\ne4\r\ne5\r\n";
             char[] delimiterChars = { '\r', '\n' };
             string[] EventStr;
             EventStr = EventTemp.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);

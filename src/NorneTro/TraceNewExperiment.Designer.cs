@@ -338,7 +338,7 @@ Message1, RFNBox, SFNBox,  pictureBoxElapsedTime,
             Keys key = e.KeyCode;
             string KeyMessage = Convert.ToString(key);
             int Scale = (int)DataAq.TimeElapsed / DataAq.SampleRate;
-            string TextTemp = EventtextBox.Text + "e" + "\r\n" + "e" + "\r\n" + "e" + "\r\n" + "e" + "\r\n" + "e" + "\r\n";
+            string TextTemp = EventtextBox.Text + "\r\ne" + "\r\n" + "e" + "\r\n" + "e" + "\r\n" + "e" + "\r\n" + "e" + "\r\n";
             string[] EventList = TextTemp.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             if (KeyMessage == "F1")
             {

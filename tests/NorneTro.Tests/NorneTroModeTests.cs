@@ -39,11 +39,17 @@ namespace NorneTro.Tests
             Files.Frames(Folder, Trials * 5000, f => At(f, 10) || At(f, 30) ? 2000 : At(f, 20) || At(f, 60) ? 6000 : 0, f => 0);
         }
 
-        internal static void Run(NewExperiment Form1)
+        /// <summary>
+        /// Runs the protocol; the keys are pressed right after Start, and the run's last pass
+        /// writes their events.
+        /// </summary>
+        internal static void Run(NewExperiment Form1, params Keys[] Pressed)
         {
             Button Start = Form1.Controls.OfType<Button>().Single(b => b.Name == "StartButton");
             Start.PerformClick();
             Assert.Equal("Stop", Start.Text);
+            foreach (Keys Key in Pressed)
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Form1, new object[] { new KeyEventArgs(Key) });
             Assert.True(Ui.WaitFor(() => Start.Text == "Start"));
         }
 
@@ -95,7 +101,9 @@ namespace NorneTro.Tests
                 string Folder = Ui.NewFolder(1);
                 Spikes(Folder, 3);
                 NewExperiment Form1 = Open(Folder, Files.Protocol(Path.Combine(Folder, "a.pro"), 100, 100, 3));
-                Run(Form1);
+                Ui.Field<TextBox>(Form1, "EventtextBox").Text = "drug in\r\nwash";
+                Run(Form1, Keys.F2, Keys.F3);
+                Assert.Equal(new[] { "F2\t0\twash", "F3\t0\te1" }, File.ReadAllLines(Path.Combine(Folder, "rec.evt")));
                 int[][] PSTH = Form1.DataAq.Protocol[0].PSTH;
                 Assert.Equal(new[] { 10, 30 }, Bins(PSTH[0]));
                 Assert.Equal(new[] { 20, 60 }, Bins(PSTH[1]));

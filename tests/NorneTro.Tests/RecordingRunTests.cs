@@ -155,7 +155,7 @@ namespace NorneTro.Tests
             {
                 string Folder = Ui.NewFolder(0);
                 TraceNewExperiment Form1 = Open(Folder, Files.Protocol(Path.Combine(Folder, "long.pro"), 1000, 1000, 100));
-                Ui.Field<TextBox>(Form1, "EventtextBox").Text = "drug in\r\nwash\r\n";
+                Ui.Field<TextBox>(Form1, "EventtextBox").Text = "drug in\r\nwash";
                 Start(Form1).PerformClick();
                 Assert.True(Ui.WaitFor(() => Form1.DataAq.TimeElapsed > 10000));
                 foreach (Keys Key in new[] { Keys.F1, Keys.F2, Keys.F3, Keys.F4, Keys.F5, Keys.F6 })
