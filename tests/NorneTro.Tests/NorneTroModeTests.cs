@@ -49,7 +49,7 @@ namespace NorneTro.Tests
             Start.PerformClick();
             Assert.Equal("Stop", Start.Text);
             foreach (Keys Key in Pressed)
-                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Form1, new object[] { new KeyEventArgs(Key) });
+                Ui.Press(Form1, Key);
             Assert.True(Ui.WaitFor(() => Start.Text == "Start"));
         }
 

@@ -160,7 +160,7 @@ namespace NorneTro.Tests
                 Assert.True(Ui.WaitFor(() => Form1.DataAq.TimeElapsed > 10000));
                 foreach (Keys Key in new[] { Keys.F1, Keys.F2, Keys.F3, Keys.F4, Keys.F5, Keys.F6 })
                 {
-                    typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Form1, new object[] { new KeyEventArgs(Key) });
+                    Ui.Press(Form1, Key);
                     long Now = Form1.DataAq.TimeElapsed;
                     Assert.True(Ui.WaitFor(() => Form1.DataAq.TimeElapsed > Now + 500));
                 }

@@ -104,6 +104,14 @@ namespace NorneTro.Tests
             Owner.GetType().GetMethod(Name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Owner, new object[] { Owner, EventArgs.Empty });
         }
 
+        /// <summary>
+        /// A key pressed in the form, as the form's KeyPreview sees it.
+        /// </summary>
+        public static void Press(Control Owner, Keys Key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Owner, new object[] { new KeyEventArgs(Key) });
+        }
+
         public static T OpenForm<T>() where T : Form
         {
             foreach (Form Open in Application.OpenForms)
