@@ -433,8 +433,9 @@ namespace NorneTro
             NumericUpDown_N2.Value = Stim[ActiveChannel].N2;
             ActiveChannelChanged = 1;
             // Changing this checkbox runs t4TrialPeriod_lock_CheckedChanged, which stores the same
-            // key back into Stim.
+            // key back into Stim. The guard is cleared after it, so the next edit is stored.
             t4N2_lock.Checked = Stim[ActiveChannel].key;
+            ActiveChannelChanged = 0;
         }
 
         /// <summary>
@@ -736,7 +737,7 @@ namespace NorneTro
         /// <summary>
         /// Stores pending control values and redraws before the dialog so the saved file matches
         /// the screen. The radio buttons choose the format; SaveModegroup is disabled, so the
-        /// choice changes only when a loader sets it.
+        /// choice changes only when a loader or a new protocol sets it.
         /// </summary>
         private void SaveMenu_Click(object sender, EventArgs e)
         {
@@ -759,7 +760,7 @@ namespace NorneTro
         /// </summary>
         private void AdvancedSave()
         {
-            FileStream myFile = new FileStream(saveFileDialog1.FileName, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream myFile = new FileStream(saveFileDialog1.FileName, FileMode.Create, FileAccess.Write);
             BinaryWriter br = new BinaryWriter(myFile);
 
             this.Text = saveFileDialog1.FileName;
@@ -883,7 +884,7 @@ namespace NorneTro
             mix[35] = FixedCurrent1.Checked;
             mix[36] = FixedCurrent2.Checked;
 
-            FileStream myFile = new FileStream(saveFileDialog1.FileName, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream myFile = new FileStream(saveFileDialog1.FileName, FileMode.Create, FileAccess.Write);
             BinaryWriter br = new BinaryWriter(myFile);
 
             this.Text = saveFileDialog1.FileName;
@@ -1021,7 +1022,7 @@ namespace NorneTro
             mix[84] = FixedCurrent1.Checked;
             mix[85] = FixedCurrent2.Checked;
 
-            FileStream myFile = new FileStream(saveFileDialog1.FileName, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream myFile = new FileStream(saveFileDialog1.FileName, FileMode.Create, FileAccess.Write);
             BinaryWriter br = new BinaryWriter(myFile);
 
             this.Text = saveFileDialog1.FileName;
@@ -1110,6 +1111,7 @@ namespace NorneTro
             clearSimpleMode();
             pictureLockT4.Visible = false;
             pictureLockN2.Visible = false;
+            Saveradio1.Checked = true;
             ActiveChannelChanged = 1;
             DoUpdate();
         }
@@ -1260,6 +1262,11 @@ namespace NorneTro
 
             int num, value, i, j;
 
+            // Pattern 1 is shown and no pattern is synced while the file loads, so the control
+            // handlers neither store into another pattern nor sync one that the file leaves free.
+            for (num = 0; num < 4; num++) Stim[num].key = false;
+            Stim1to4.Text = "Pattern1";
+
             FileStream myFile = new FileStream(Protocolfilename, FileMode.Open, FileAccess.Read);
             BinaryReader br = new BinaryReader(myFile);
 
@@ -1281,8 +1288,8 @@ namespace NorneTro
                 Stim[num].N1 = br.ReadUInt32();
                 Stim[num].N2 = br.ReadUInt32();
 
-                // Only pattern 1 is shown, because ActiveChannel is set to 0 at the end; each
-                // control write is guarded so it does not overwrite Stim.
+                // Only pattern 1 is shown, the pattern selected above; each control write is
+                // guarded so it does not overwrite Stim.
                 if (num == 0)
                 {
                     ActiveChannelChanged = 1;
@@ -1372,8 +1379,6 @@ namespace NorneTro
                     Stim[num].key = true;
                 else
                     Stim[num].key = false;
-                // Uses ActiveChannel, which still holds the pattern shown before loading until it
-                // is reset below.
                 t4N2_lock.Checked = Stim[ActiveChannel].key;
             }
 
@@ -1408,6 +1413,11 @@ namespace NorneTro
             this.Text = Protocolfilename;
 
             int num, value, i, j, k;
+
+            // Pattern 1 is shown and no pattern is synced while the file loads, so the control
+            // handlers neither store into another pattern nor sync one that the file leaves free.
+            for (num = 0; num < 4; num++) Stim[num].key = false;
+            Stim1to4.Text = "Pattern1";
 
             FileStream myFile = new FileStream(Protocolfilename, FileMode.Open, FileAccess.Read);
             BinaryReader br = new BinaryReader(myFile);
@@ -1452,7 +1462,7 @@ namespace NorneTro
             uint value1 = 0;
             uint dd = 1; 
             int ch;
-            // Same bit unpacking as SBC_Ver2file_open.
+            // Same bit unpacking as SBC_Ver2file_open, into the layout that SimpleSave1 packs.
             for (ch = 0; ch < 4; ch++)
             {
                 value1 = br.ReadUInt32();
@@ -1464,9 +1474,9 @@ namespace NorneTro
                         dd = (uint)Math.Pow(2, j * 6 + i);
 
                         if ((value1 & dd) == dd)
-                            Advancedmix[ch * 21 + j * 6 + i] = true;
+                            mix[ch * 21 + j * 6 + i] = true;
                         else
-                            Advancedmix[ch * 21 + j * 6 + i] = false;
+                            mix[ch * 21 + j * 6 + i] = false;
 
                         AdvancedGI++;
                     }
@@ -1475,28 +1485,28 @@ namespace NorneTro
                 {
                     dd = (uint)Math.Pow(2, 12 + i);
                     if ((value1 & dd) == dd)
-                        Advancedmix[ch * 21 + 12 + i] = true;
+                        mix[ch * 21 + 12 + i] = true;
                     else
-                        Advancedmix[ch * 21 + 12 + i] = false;
+                        mix[ch * 21 + 12 + i] = false;
                 }
                 dd = (uint)Math.Pow(2, 20);
                 if ((value1 & dd) == dd)
-                    Advancedmix[ch * 21 + 20] = true;
+                    mix[ch * 21 + 20] = true;
                 else
-                    Advancedmix[ch * 21 + 20] = false;
+                    mix[ch * 21 + 20] = false;
             }
 
             value1 = br.ReadUInt32();
             if (value1 == 1)
-                Advancedmix[215] = true;
+                mix[84] = true;
             else
-                Advancedmix[215] = false;
+                mix[84] = false;
 
             value1 = br.ReadUInt32();
             if (value1 == 1)
-                Advancedmix[216] = true;
+                mix[85] = true;
             else
-                Advancedmix[216] = false;
+                mix[85] = false;
 
             for (num = 0; num < 5; num++)
                 Stimulator[num] = br.ReadUInt32();
@@ -1568,6 +1578,7 @@ namespace NorneTro
     FixedCurrent2.Checked = mix[85];
     
             tabControl1.SelectedIndex = 0;
+            Saveradio1.Checked = true;
             StimDraw();
         }
 
@@ -1580,6 +1591,11 @@ namespace NorneTro
             this.Text = Protocolfilename;
 
             int num, value, i, j;
+
+            // Pattern 1 is shown and no pattern is synced while the file loads, so the control
+            // handlers neither store into another pattern nor sync one that the file leaves free.
+            for (num = 0; num < 4; num++) Stim[num].key = false;
+            Stim1to4.Text = "Pattern1";
 
             FileStream myFile = new FileStream(Protocolfilename, FileMode.Open, FileAccess.Read);
             BinaryReader br = new BinaryReader(myFile);
@@ -1714,6 +1730,7 @@ namespace NorneTro
 
             br.Close();
 
+            Saveradio1.Checked = true;
             StimDraw();
         }
         /// <summary>
@@ -1775,13 +1792,13 @@ namespace NorneTro
 
         /// <summary>
         /// ItemCheck fires before the item's state changes, so the new state is taken from
-        /// e.NewValue. The slot is the selected output times 21 plus the list's SelectedIndex; with
-        /// no selected item the index can fall below 0 and nothing is stored.
+        /// e.NewValue. The slot is the selected output times 21 plus the checked item's index,
+        /// also when Updateview checks the items.
         /// </summary>
         private void Tiger1checkedList_ItemCheck(object sender, ItemCheckEventArgs e)
         {
             int index;
-            index = MixercomboBox.SelectedIndex * 21 + Tiger1checkedList.SelectedIndex;
+            index = MixercomboBox.SelectedIndex * 21 + e.Index;
             if (index >= 0)
             {
                 if (e.NewValue == CheckState.Checked)
@@ -1801,7 +1818,7 @@ namespace NorneTro
         {
             int index;
             // Trigger 2 sources sit 6 slots after trigger 1, at 6 to 11.
-            index = MixercomboBox.SelectedIndex * 21 + Tiger2checkedList.SelectedIndex + 6;
+            index = MixercomboBox.SelectedIndex * 21 + e.Index + 6;
             if (index >= 0)
             {
                 if (e.NewValue == CheckState.Checked)

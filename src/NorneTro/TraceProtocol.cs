@@ -542,6 +542,7 @@ namespace NorneTro
         private void selectd3_CheckedChanged(object sender, System.EventArgs e)
         {
             select();
+            if (selectd3.Checked && Mixer2radio2.Checked) UpdateAndMixerObject2();
         }
         private void selectd4_CheckedChanged(object sender, System.EventArgs e)
         {
@@ -558,7 +559,7 @@ namespace NorneTro
         private void selecti1_CheckedChanged(object sender, System.EventArgs e)
         {
             select();
-            if (selecti1.Checked)
+            if (selecti1.Checked && Mixer1radio2.Checked)
             {
                 UpdateAndMixerObject1();
             }
@@ -692,7 +693,7 @@ namespace NorneTro
         {
             int i = 0, j = 0, k = 0;
 
-            FileStream fileStream = new FileStream(saveFileDialog1.FileName, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream fileStream = new FileStream(saveFileDialog1.FileName, FileMode.Create, FileAccess.Write);
             BinaryWriter binaryWriter = new BinaryWriter(fileStream);
             this.Text = saveFileDialog1.FileName;
             binaryWriter.Write('S');
@@ -810,9 +811,7 @@ namespace NorneTro
             mix[35] = FixedCurrent1.Checked;
             mix[36] = FixedCurrent2.Checked;
 
-            // FileMode.OpenOrCreate does not truncate, so bytes past the new end of a longer
-            // existing file remain there.
-            FileStream fileStream = new FileStream(saveFileDialog1.FileName, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream fileStream = new FileStream(saveFileDialog1.FileName, FileMode.Create, FileAccess.Write);
             BinaryWriter binaryWriter = new BinaryWriter(fileStream);
             this.Text = saveFileDialog1.FileName;
             binaryWriter.Write('S');
@@ -970,7 +969,7 @@ namespace NorneTro
             mix[85] = FixedCurrent2.Checked;
 
 
-            FileStream fileStream = new FileStream(saveFileDialog1.FileName, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream fileStream = new FileStream(saveFileDialog1.FileName, FileMode.Create, FileAccess.Write);
             BinaryWriter binaryWriter = new BinaryWriter(fileStream);
             this.Text = saveFileDialog1.FileName;
             binaryWriter.Write('S');
@@ -1177,6 +1176,10 @@ namespace NorneTro
         {
             this.Text = Protocolfilename;
             int i, j, k, l;
+            // Pattern 1 is shown and no pattern is synced while the file loads, so the control
+            // handlers neither store into another pattern nor sync one that the file leaves free.
+            for (i = 0; i < 4; i++) Stim[i].key = false;
+            Stim1to4.Text = "Pattern1";
             FileStream fileStream = new FileStream(Protocolfilename, FileMode.Open, FileAccess.Read);
             BinaryReader binaryReader = new BinaryReader(fileStream);
             Char c1 = binaryReader.ReadChar();

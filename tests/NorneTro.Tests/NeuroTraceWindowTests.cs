@@ -188,6 +188,88 @@ namespace NorneTro.Tests
         }
 
         [Fact]
+        public void OpeningAProtocolKeepsEachPatternAndRoutingAndSavesInTheFormatShown()
+        {
+            Ui.Run(() =>
+            {
+                string Folder = Ui.NewFolder(0);
+                string Advanced = Files.Protocol(Path.Combine(Folder, "b.pro"), 70, 90, 6, 4);
+                Word(Advanced, 1, (1u << 1) | (1u << 7));
+                string Third = Files.Protocol(Path.Combine(Folder, "v3.pro"), 70, 90, 6, 3);
+                Word(Third, 0, (1u << 14) | (1u << 20));
+                Word(Third, 4, 1);
+                Protocol Design = new Protocol();
+                Design.Show();
+                ComboBox Pattern = Ui.Field<ComboBox>(Design, "Stim1to4");
+                CheckBox Lock = Ui.Field<CheckBox>(Design, "t4N2_lock");
+                Func<string, decimal> Box = Name => Ui.Field<NumericUpDown>(Design, "NumericUpDown_" + Name).Value;
+
+                // Patterns 4 and 1 synced to the trial and pattern 3 shown before the file opens.
+                Pattern.SelectedIndex = 3;
+                Lock.Checked = true;
+                Pattern.SelectedIndex = 0;
+                Lock.Checked = true;
+                Pattern.SelectedIndex = 2;
+                Open(Design, Advanced);
+                Pattern.SelectedIndex = 3;
+                Assert.Equal(new decimal[] { 22, 24 }, new[] { Box("T4"), Box("N2") });
+                Pattern.SelectedIndex = 2;
+                Assert.Equal(13, Box("T1"));
+
+                // Showing output 2's mixer changes no routing.
+                Ui.Field<CheckedListBox>(Design, "MixercomboBox").SelectedIndex = 1;
+                string Saved = Path.Combine(Folder, "saved.pro");
+                Save(Design, Saved);
+                Assert.Equal(new uint[] { 0, (1u << 1) | (1u << 7) }, Words(Saved).Skip(24).Take(2));
+
+                // A version 3 file shows its routing and fixed current, and saves as version 1 over
+                // the longer file.
+                Open(Design, Third);
+                Assert.True(Ui.Field<CheckBox>(Design, "is11").Checked);
+                Assert.True(Ui.Field<CheckBox>(Design, "selecti1").Checked);
+                Assert.True(Ui.Field<CheckBox>(Design, "FixedCurrent1").Checked);
+                File.WriteAllBytes(Saved, new byte[1000]);
+                Save(Design, Saved);
+                Assert.Equal(1, BitConverter.ToInt32(File.ReadAllBytes(Saved), 8));
+                Assert.Equal(200, new FileInfo(Saved).Length);
+                Assert.Equal((1u << 0) | (1u << 6), Words(Saved)[24]);
+            });
+        }
+
+        static void Word(string FileName, int Index, uint Value)
+        {
+            using (BinaryWriter w = new BinaryWriter(File.OpenWrite(FileName)))
+            {
+                w.Seek(12 + 96 + 4 * Index, SeekOrigin.Begin);
+                w.Write(Value);
+            }
+        }
+
+        static uint[] Words(string FileName)
+        {
+            byte[] Bytes = File.ReadAllBytes(FileName);
+            uint[] Result = new uint[(Bytes.Length - 12) / 4];
+            Buffer.BlockCopy(Bytes, 12, Result, 0, Result.Length * 4);
+            return Result;
+        }
+
+        static void Open(Protocol Design, string FileName)
+        {
+            Ui.Field<OpenFileDialog>(Design, "openFileDialog1").FileName = FileName;
+            Assert.Empty(Ui.Answering(() => Ui.Field<MenuItem>(Design, "OpenMenu").PerformClick()));
+        }
+
+        /// <summary>
+        /// Saves as a user does who answers Yes when asked to replace a file.
+        /// </summary>
+        static void Save(Protocol Design, string FileName)
+        {
+            Ui.Field<SaveFileDialog>(Design, "saveFileDialog1").OverwritePrompt = false;
+            Ui.Field<SaveFileDialog>(Design, "saveFileDialog1").FileName = FileName;
+            Ui.Answering(() => Ui.Field<MenuItem>(Design, "SaveMenu").PerformClick());
+        }
+
+        [Fact]
         public void TheAboutMenuShowsTheVersionText()
         {
             Ui.Run(() =>
