@@ -161,7 +161,7 @@ namespace NorneTro
 		
 			// The recording time is divided by 1000 before use. With RecoringTime 60000, pretime
 			// 20 and inttime 30, this gives (60 - 20) / 30 = 1 cycle.
-			cycles = (postspantime - pretime)/ inttime;
+			cycles = (int)Math.Floor((double)(postspantime - pretime) / inttime);
 
 
 			// In multi-event mode, a zero interval or a start point past the end of the recording
@@ -197,7 +197,8 @@ namespace NorneTro
 					
 						
 					// Show codes for display: 0 or more shows the label, 1 adds the value rounded
-					// to 3 places, 2 adds "?" and 3 adds "!".
+					// to 3 places, 2 adds "?" and 3 adds "!". A negative code shows nothing.
+					output = "";
 					if(PSTHControl1.PSTHResult[i].Show >= 0)
 						output = PSTHControl1.PSTHResult[i].Text ;
 
@@ -255,9 +256,9 @@ namespace NorneTro
 
 			if(tmp >= PSTHControl1.FileBuffer.RecoringTime)
 			{
-				BinSizeUpDown.Value = (decimal)tmp;
-				
 				tmp = PSTHControl1.FileBuffer.RecoringTime;
+				
+				BinSizeUpDown.Value = (decimal)tmp;
 			}
 			
 			if(tmp > 0)
@@ -265,7 +266,7 @@ namespace NorneTro
 				PSTHControl1.FileBuffer.BinSize = tmp;
 				hScrollBar1.Maximum = PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize;
 				
-				PSTHControl1.FileBuffer.BinScale = Convert.ToInt32(textBox_scale.Text);
+				double.TryParse(textBox_scale.Text, out PSTHControl1.FileBuffer.BinScale);
 				PSTHControl1.FileBuffer.BinFrom = (int)BinFromNumericUpDown.Value;
 				PSTHControl1.FileBuffer.BinTo = (int)BinToNumericUpDown.Value;
 				
@@ -386,7 +387,7 @@ namespace NorneTro
 					error = 1;
 			}	
 	
-			if(textBox_scale.Text=="" || textBox_scale.Text==".")
+			if(textBox_scale.Text=="" || textBox_scale.Text=="." || textBox_scale.Text.IndexOf('.') != textBox_scale.Text.LastIndexOf('.'))
 				error = 1;
 
 			if(error == 0)
@@ -451,7 +452,7 @@ namespace NorneTro
 				
 				// The existing file is read in full to see which mode it belongs to before
 				// anything is appended.
-				if(File.Exists(SaveResultFileName))
+				if(eventnum == 0 && File.Exists(SaveResultFileName))
 				{
 					eventnum = 0;
 					StreamReader sr = new StreamReader(SaveResultFileName);
@@ -528,6 +529,8 @@ namespace NorneTro
 							sw.Write((char)tab);
 							sw.Write("Comment");
 							sw.Write((char)tab);
+							sw.Write("Channel");
+							sw.Write((char)tab);
 
 							// The loop bound includes PSTHResultNumbers itself, so PSTHResult
 							// needs one more entry than the count shown on screen.
@@ -569,7 +572,7 @@ namespace NorneTro
 							if(PSTHControl1.PSTHResult[i].Save == 1)
 							{
 								// In saved rows, Show 3 is written as "!", Show 1 or -1 as the
-								// value and Show 5 as "?". Other codes write no cell.
+								// value and Show 2 or 5 as "?". Other codes write no cell.
 								if(PSTHControl1.PSTHResult[i].Show == 3)
 								{
 									swa.Write("!");
@@ -585,7 +588,7 @@ namespace NorneTro
 										swa.Write((char)tab);
 									}
 									else
-										if(PSTHControl1.PSTHResult[i].Show == 5)
+										if(PSTHControl1.PSTHResult[i].Show == 5 || PSTHControl1.PSTHResult[i].Show == 2)
 										{
 											swa.Write("?");
 											swa.Write((char)tab);
@@ -637,7 +640,7 @@ namespace NorneTro
 
 				String ISIdic = "ISI Analysis Mode, Don't Remove This line.";
 
-				if (File.Exists(SaveResultFileName))
+				if (eventnum == 0 && File.Exists(SaveResultFileName))
 				{
 					eventnum = 0;
 					StreamReader sr = new StreamReader(SaveResultFileName);
@@ -764,7 +767,7 @@ namespace NorneTro
 				String Multidic = "MultiEvent PSTH Analysis Mode, Don't Remove This line.";
 				String Spinaldic = "Spinal PSTH Analysis Mode, Don't Remove This line.";
 			
-				if(File.Exists(SaveResultFileName))
+				if(eventnum == 0 && File.Exists(SaveResultFileName))
 				{
 					eventnum = 0;
 				
@@ -879,7 +882,7 @@ namespace NorneTro
 										swa.Write((char)tab);
 									}
 									else
-										if(PSTHControl1.PSTHResult[i].Show == 5)
+										if(PSTHControl1.PSTHResult[i].Show == 5 || PSTHControl1.PSTHResult[i].Show == 2)
 										{
 											swa.Write("?");
 											swa.Write((char)tab);

@@ -99,9 +99,9 @@ namespace NorneTro
         {
             int Ret = -1 ;
             FileBuffer.EventNumbers = 0;
+            FileStream fs = null;
             try
             {
-                FileStream fs;
                 BinaryReader r;
                 BinaryWriter w;
                 fs = new FileStream(
@@ -131,15 +131,13 @@ namespace NorneTro
 
                     if (v0 == 0x00000001 && v1 == 0x00000001)
                     {
-                        Ret = 0;
                         PSTHFileVersion = 1;
-                        OpenPSTHfileV1(FileName, ref FileBuffer);
+                        Ret = OpenPSTHfileV1(FileName, ref FileBuffer);
                     }
                     if (v0 == 0x00000002 && v1 == 0x00000002)
                     {
-                        Ret = 0;
                         PSTHFileVersion = 2;
-                        OpenPSTHfileV1(FileName, ref FileBuffer);
+                        Ret = OpenPSTHfileV1(FileName, ref FileBuffer);
                     }
                     if (PSTHFileVersion == -1) Ret = -1;
                 }
@@ -155,6 +153,7 @@ namespace NorneTro
             }
             catch
             {
+                if (fs != null) fs.Close();
             }
             return Ret;
         }
@@ -257,12 +256,12 @@ namespace NorneTro
                 FileBuffer.ChannelNumbers = r.ReadInt32(); ;
                 FilePosition = (int)fs.Length;
                 // If the file is shorter than the header claims, the trial count is reduced to
-                // what the file holds and written back at byte 16 of the header. This is why the
-                // file is opened read-write.
+                // what the file holds after FileOffset and written back at byte 13 of the header.
+                // This is why the file is opened read-write.
                 if (FilePosition < FileBuffer.FileOffset + (FileBuffer.TrialNumbers * FileBuffer.RecoringTime))
                 {
-                    FileBuffer.TrialNumbers = FilePosition / FileBuffer.RecoringTime;
-                    fs.Position = 16;
+                    FileBuffer.TrialNumbers = (FilePosition - FileBuffer.FileOffset) / FileBuffer.RecoringTime;
+                    fs.Position = 13;
                     w.Write((UInt32)FileBuffer.TrialNumbers);
                 }
 
@@ -307,9 +306,9 @@ namespace NorneTro
             int i, j;
             int Ret = -1;
             FileBuffer.EventNumbers = 0;
+            FileStream fs = null;
             try
             {
-                FileStream fs;
                 BinaryReader r;
                 BinaryWriter w;
                 uint v;
@@ -348,18 +347,18 @@ namespace NorneTro
                     FileBuffer.BinSize = 10;
                     if (FilePosition < FileBuffer.FileOffset + (FileBuffer.TrialNumbers * FileBuffer.RecoringTime))
                     {
-                        FileBuffer.TrialNumbers = FilePosition / FileBuffer.RecoringTime;
+                        FileBuffer.TrialNumbers = (FilePosition - FileBuffer.FileOffset) / FileBuffer.RecoringTime;
                         fs.Position = 16;
                         w.Write((UInt32)FileBuffer.TrialNumbers);
                     }
-                    // If truncation leaves zero whole trials, the whole file length is used as one
+                    // If truncation leaves zero whole trials, the data after FileOffset is used as one
                     // trial so later arrays are never sized zero.
                     if (FileBuffer.TrialNumbers == 0 && (FilePosition < FileBuffer.FileOffset + FileBuffer.RecoringTime))
                     {
                         FileBuffer.TrialNumbers = 1;
                         fs.Position = 16;
-                        FileBuffer.RecoringTime = FilePosition;
-                        FileBuffer.TrialPeriod = FilePosition;
+                        FileBuffer.RecoringTime = FilePosition - FileBuffer.FileOffset;
+                        FileBuffer.TrialPeriod = FilePosition - FileBuffer.FileOffset;
                         w.Write((UInt32)FileBuffer.TrialNumbers);
                     }
                 }
@@ -406,6 +405,7 @@ namespace NorneTro
             }
             catch
             {
+                if (fs != null) fs.Close();
                 return Ret;
             }
             return Ret;
@@ -590,11 +590,11 @@ namespace NorneTro
                 for (j = 0; j < 60; j++)
                 {
                     SpikeInChannelNumber = 0;
-                    From = TimeFrom + 1000 * j + 6000 * i;
+                    From = TimeFrom + 1000 * j + 60000 * i;
                     To = From + 1000;
                     for (k = From; k < To; k++)
                     {
-                        if ((FileBuffer.CurrentChannelNumber & FileBuffer.Data[0][j * StepTime + k]) > 0) SpikeInChannelNumber++;
+                        if ((FileBuffer.CurrentChannelNumber & FileBuffer.Data[0][k]) > 0) SpikeInChannelNumber++;
                     }
                     // For each one-second slice, the number of spikes in it is used as the row
                     // index. The table is therefore a per-minute histogram of firing rate in
@@ -642,7 +642,7 @@ namespace NorneTro
                 for (y = 0; y < FreqTo - FreqFrom + 1; y++)
                 {
                     ry2 = (int)Math.Abs((double)FileBuffer.SpectoPSTHPower[x][y + FreqFrom] / (double)rat);                    ry3 = ry2 / 40;
-                    ECol = cTable[ry3];
+                    ECol = cTable[Math.Min(ry3, 10)];
                     PS[y * x] = ry3;
                     if (ry3 > 10)
                     {
@@ -705,9 +705,8 @@ namespace NorneTro
             //////////////////////////////////////////////////////////////////////// 計算 ////////////////////////////////////////////////////////////////////////
             int[] rec = new int[500];
             for (i = 0; i <= 400; i++) rec[i] = 0;
-            // The histogram is averaged over TrialTo − TrialFrom, which is one less than the
-            // inclusive trial count. It is forced to 1 when a single trial is selected.
-            int Amin = FileBuffer.TrialTo - FileBuffer.TrialFrom;
+            // The histogram is averaged over the inclusive trial count TrialFrom..TrialTo.
+            int Amin = FileBuffer.TrialTo - FileBuffer.TrialFrom + 1;
             if (Amin == 0) Amin = 1;
             // Rate 0 is left out of the average, so silent seconds never appear in the plot.
             for (i = 1; i <= 400; i++)
@@ -807,7 +806,7 @@ namespace NorneTro
             int Retu = (int)((double)rec[RelaFrom] / (double)rat), Retu2;
             for (i = 0; i < RelaTo - RelaFrom; i++)
             {
-                Retu2 = (int)((double)rec[i + RelaFrom] / (double)rat);
+                Retu2 = (int)((double)rec[i + 1 + RelaFrom] / (double)rat);
                 int ya = Height - 20 + 3 - Retu2;
                 g.DrawLine(new Pen(Hanigi), 29 + 2 + (int)(i * rat6), Height - 20 + 3 - Retu, 29 + 2 + (int)(i * rat6), Height - 20 + 3 - Retu + 1);
                 g.DrawLine(new Pen(Hanigi), 29 + 2 + (int)(i * rat6), Height - 20 + 3 - Retu, 29 + 2 + (int)((i + 1) * rat6), Height - 20 + 3 - Retu2);
@@ -982,7 +981,7 @@ namespace NorneTro
             {
                 hVar = hVar + Math.Pow( FileBuffer.PSTH[r] - hMe, 2);
             }
-            hVar = h0 / SpikeActivity;
+            hVar = hVar / SpikeActivity;
             H3 = Math.Pow(hVar, 0.5);
             hS = H3 / Math.Pow(SpikeActivity, 0.5);
             double S1, S2;
@@ -1065,7 +1064,7 @@ namespace NorneTro
             FileBuffer.TotalSpikeCount = 0;
             for (int x = FileBuffer.TrialFrom; x <= FileBuffer.TrialTo; x++)
             {
-                FileBuffer.TotalSpikeCount = FileBuffer.TotalSpikeCount + this.CountSpikes(FileBuffer.CurrentChannelNumber, x, FileBuffer.BinFrom, FileBuffer.BinTo);
+                FileBuffer.TotalSpikeCount = FileBuffer.TotalSpikeCount + this.CountSpikes(FileBuffer.CurrentChannelNumber, x, FileBuffer.BinFrom * FileBuffer.BinSize, FileBuffer.BinTo * FileBuffer.BinSize);
             }
             TakeResult(ref y, FileBuffer.TotalSpikeCount, 1, "  \r\n   Total Spike: ", "Total Spike", 1);                                        
             TakeResult(ref y, FileBuffer.SpikeBin, 1, "  \r\n   Avrage Spike/Bin: ", "Avrage Spike/Bin", 1);                                       

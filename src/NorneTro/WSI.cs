@@ -177,6 +177,7 @@ namespace NorneTro
             // Runs on every redraw, so Latency is divided by BinScale again each time the
             // histogram is drawn.
             FileBuffer.Latency = FileBuffer.Latency / FileBuffer.BinScale;
+            g.Dispose();
             #endregion
         }
         #endregion
@@ -299,7 +300,7 @@ namespace NorneTro
                    "    C Fiber spike count=" + System.Convert.ToString(SpikeCount[3]) + "\r\n" +
                    "    Post-Discharge spike count= " + System.Convert.ToString(SpikeCount[4]) + "\r\n" +
                    "    Input spike count= " + System.Convert.ToString(FileBuffer.InputSpikeCount) + "ms\r\n" +
-                   "    Total C Fiber spike count(290ms - 1000ms)= " + System.Convert.ToString(FileBuffer.CFiberSpikeCount) + "\r\n" +
+                   "    Total C Fiber spike count(290ms - 1000ms)= " + System.Convert.ToString(FileBuffer.TotalCFiberSpikeCount) + "\r\n" +
                    "    Wind Up= " + System.Convert.ToString(FileBuffer.WindUp) + "\r\n" +
                    "    Each trial spike count=";
 

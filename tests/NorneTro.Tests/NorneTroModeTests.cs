@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -56,6 +57,11 @@ namespace NorneTro.Tests
         static int[] Bins(int[] Counts)
         {
             return Enumerable.Range(0, Counts.Length).Where(i => Counts[i] != 0).ToArray();
+        }
+
+        static double Value(OpenPSTH Analysis, string Name)
+        {
+            return Analysis.PSTHControl1.PSTHResult.Take(Analysis.PSTHControl1.PSTHResultNumbers).Single(r => r.SaveText == Name).Data;
         }
 
         static bool Shows(PictureBox Box, Color Color1)
@@ -166,12 +172,31 @@ namespace NorneTro.Tests
                 Buffer = Analysis.PSTHControl1.FileBuffer;
                 Assert.Equal(new[] { 20, 60 }, Bins(Buffer.buf.Take(100).ToArray()));
                 Assert.Equal(6, Buffer.PSTH.Sum());
+                // Standard analysis of 10 ms bins 0 to 10: all spikes of the bins shown, and a threshold
+                // of the mean plus twice the standard deviation of the 5 baseline bins (0, 0, 3, 0, 0).
+                NumericUpDown BinSize = Ui.Field<NumericUpDown>(Analysis, "BinSizeUpDown");
+                BinSize.Value = 10;
+                Ui.Field<NumericUpDown>(Analysis, "BinToNumericUpDown").Value = 10;
+                Ui.Field<NumericUpDown>(Analysis, "SpanNumericUpDown").Value = 5;
+                Assert.Equal(6, Value(Analysis, "Total Spike"));
+                Assert.Equal(3.0, Value(Analysis, "Threshold"));
+
+                // A fractional scale, or one with two points, redraws or is ignored when a setting changes.
+                TextBox Scale = Ui.Field<TextBox>(Analysis, "textBox_scale");
+                Scale.Text = "0.5";
+                BinSize.Value = 20;
+                Scale.Text = "1.2.3";
+                BinSize.Value = 10;
+                Assert.Equal(0.5, Analysis.PSTHControl1.FileBuffer.Scale);
 
                 string Result = Path.Combine(Folder, "result.txt");
                 Ui.Field<TextBox>(Analysis, "ResultFileNametextBox").Text = Result;
                 Ui.Field<Button>(Analysis, "SaveResultbutton").PerformClick();
-                Assert.StartsWith("Standard PSTH Analysis Mode", File.ReadAllText(Result));
-                Assert.Contains(PSTHFile + "\t\t2\t", File.ReadAllText(Result));
+                string[] Lines = File.ReadAllLines(Result);
+                Assert.StartsWith("Standard PSTH Analysis Mode", Lines[0]);
+                Assert.StartsWith("File Name\tComment\tChannel\t", Lines[1]);
+                Assert.StartsWith(PSTHFile + "\t\t2\t", Lines[2]);
+                Assert.Equal(Lines[1].Split('\t').Length, Lines[2].Split('\t').Length);
 
                 string Picture = Path.Combine(Folder, "psth.PNG");
                 Ui.Answering(() => Ui.Field<ToolStripMenuItem>(Analysis, "saveAaPictureToolStripMenuItem").PerformClick(), Picture);
@@ -181,6 +206,19 @@ namespace NorneTro.Tests
                 File.WriteAllText(Path.Combine(Folder, "notes.txt"), "SBC not a PSTH file");
                 Assert.Equal(new[] { "OpenPSTH" }, Ui.Answering(() => Ui.Field<MenuItem>(Form1, "menuItem2").PerformClick(), Path.Combine(Folder, "notes.txt")));
                 Assert.Null(Ui.Field<PictureBox>(Ui.OpenForm<OpenPSTH>(), "PSTHpictureBox").Image);
+
+                // A file cut short keeps its whole trials, or its part of one trial; one cut inside
+                // its header is refused.
+                byte[] Bytes = File.ReadAllBytes(PSTHFile);
+                foreach (int Length in new[] { 103 + 250, 103 + 50, 40 })
+                {
+                    string Cut = Path.Combine(Folder, "cut" + Length + ".psth");
+                    File.WriteAllBytes(Cut, Bytes.Take(Length).ToArray());
+                    List<string> Captions = Ui.Answering(() => Ui.Field<MenuItem>(Form1, "menuItem2").PerformClick(), Cut);
+                    Buffer = Application.OpenForms.OfType<OpenPSTH>().Last().PSTHControl1.FileBuffer;
+                    if (Length == 40) Assert.Equal(new[] { "OpenPSTH" }, Captions);
+                    else Assert.Equal(Length == 353 ? new[] { 2, 100, 4 } : new[] { 1, 50, 2 }, new[] { Buffer.TrialNumbers, Buffer.RecoringTime, Buffer.buf.Sum() });
+                }
             });
         }
 
