@@ -49,7 +49,7 @@ namespace NorneTro
             
             System.Drawing.Imaging.BitmapData BitmapData = NewBitmap.LockBits(
                 new System.Drawing.Rectangle(0, 0, Height, Width),
-                System.Drawing.Imaging.ImageLockMode.ReadOnly,
+                System.Drawing.Imaging.ImageLockMode.WriteOnly,
                 System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             IntPtr ptr = BitmapData.Scan0;
 
@@ -119,9 +119,7 @@ namespace NorneTro
 
                 if (Delta_Y == 0)   // Horizontal Line
                 {
-                    // Runs only when x1 <= x2, so a horizontal segment given right to left draws
-                    // nothing.
-                    for (x = x1; x <= x2; x++)
+                    for (x = System.Math.Min(x1, x2); x <= System.Math.Max(x1, x2); x++)
                     {
                         SetPixel(pen.Color, x, y1);
                     }
@@ -133,11 +131,10 @@ namespace NorneTro
                     Slope = (double)(Delta_Y) / (double)(Delta_X);  // Find slope
 
                     // Shallow lines step x and compute y; steep lines step y and compute x, so
-                    // each step sets one pixel. A negative Delta_X always falls to the second
-                    // branch.
-                    if (Delta_X >= System.Math.Abs(Delta_Y))            // Find out which slope can be 
+                    // each step sets one pixel, whichever way the line is given.
+                    if (System.Math.Abs(Delta_X) >= System.Math.Abs(Delta_Y))            // Find out which slope can be 
                     {                                       // approximated by a constant pixel shift.
-                        for (x = x1; x <= x2; x++)
+                        for (x = System.Math.Min(x1, x2); x <= System.Math.Max(x1, x2); x++)
                         {
                             y = (int)System.Math.Round(Slope * (x - x1) + y1);
                             SetPixel(pen.Color, x, y);
@@ -199,7 +196,7 @@ namespace NorneTro
 
                 if (Delta_Y == 0)   // Horizontal Line
                 {
-                    for (x = x1; x <= x2; x++)
+                    for (x = System.Math.Min(x1, x2); x <= System.Math.Max(x1, x2); x++)
                     {
                         SetGreenPixel(x, y1);
                     }
@@ -210,9 +207,9 @@ namespace NorneTro
 
                     Slope = (double)(Delta_Y) / (double)(Delta_X);  // Find slope
 
-                    if (Delta_X >= System.Math.Abs(Delta_Y))            // Find out which slope can be 
+                    if (System.Math.Abs(Delta_X) >= System.Math.Abs(Delta_Y))            // Find out which slope can be 
                     {                                       // approximated by a constant pixel shift.
-                        for (x = x1; x <= x2; x++)
+                        for (x = System.Math.Min(x1, x2); x <= System.Math.Max(x1, x2); x++)
                         {
                             y = (int)System.Math.Round(Slope * (x - x1) + y1);
                             SetGreenPixel(x, y);
@@ -270,7 +267,7 @@ namespace NorneTro
 
                 if (Delta_Y == 0)   // Horizontal Line
                 {
-                    for (x = x1; x <= x2; x++)
+                    for (x = System.Math.Min(x1, x2); x <= System.Math.Max(x1, x2); x++)
                     {
                         SetRedPixel(x, y1);
                     }
@@ -281,9 +278,9 @@ namespace NorneTro
 
                     Slope = (double)(Delta_Y) / (double)(Delta_X);  // Find slope
 
-                    if (Delta_X >= System.Math.Abs(Delta_Y))            // Find out which slope can be 
+                    if (System.Math.Abs(Delta_X) >= System.Math.Abs(Delta_Y))            // Find out which slope can be 
                     {                                       // approximated by a constant pixel shift.
-                        for (x = x1; x <= x2; x++)
+                        for (x = System.Math.Min(x1, x2); x <= System.Math.Max(x1, x2); x++)
                         {
                             y = (int)System.Math.Round(Slope * (x - x1) + y1);
                             SetRedPixel(x, y);

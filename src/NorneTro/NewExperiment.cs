@@ -617,7 +617,7 @@ namespace NorneTro
             int i;
             int OK = 1;
 
-            // "Auto" selects -1. "Protocol 01" to "Protocol 08" and "Protocol 10" to "Protocol 40"
+            // "Auto" selects -1. "Protocol 01" to "Protocol 09" and "Protocol 10" to "Protocol 40"
             // select a zero-based protocol index. Any other text is reset to "Auto".
             if (PSTHcomboBox.Text == "Auto")
             {
@@ -626,7 +626,7 @@ namespace NorneTro
             }
             else
             {
-                for (i = 1; i < 9; i++)
+                for (i = 1; i < 10; i++)
                 {
                     if (PSTHcomboBox.Text == "Protocol 0" + Convert.ToString(i)) { DataAq.PSTHprotocolNumber = i - 1; OK = 0; }
                 }
@@ -663,9 +663,9 @@ namespace NorneTro
                     if (PSTHcomboBox.Text == "Protocol " + Convert.ToString(i)) { DataAq.PSTHprotocolNumber = i - 1; OK = 0; }
                 }
             }
+            // Text typed so far that names no protocol selects "Auto" and stays as typed.
             if (OK == 1)
             {
-                PSTHcomboBox.Text = "Auto";
                 DataAq.PSTHprotocolNumber = -1;
             }
 

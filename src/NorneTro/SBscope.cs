@@ -208,6 +208,7 @@ namespace NorneTro
 			
 			PB2.MouseMove += new MouseEventHandler(this.PB2MouseMove);
 			PB2.MouseDown += new MouseEventHandler(this.PB2MouseDown);
+			PB2.MouseUp += new MouseEventHandler(this.PB2MouseUp);
 			
 			Array.Resize(ref SettingBarParameters, ParamNumbers1);
 			Setting.FileStatus = 0;
@@ -347,8 +348,11 @@ namespace NorneTro
 					// limits refresh cost at fast timebases.
 					if(Setting.ShowPointer>=Setting.ShowStep)
 					{
+						// The bitmap shown before is released once the new one is on screen.
+						System.Drawing.Image Shown=PB1.Image;
 						PB1.Image=Image();
 						PB1.Refresh();
+						if(Shown!=null) Shown.Dispose();
 						
 						Setting.ShowPointer=0;
 					}
@@ -749,7 +753,7 @@ namespace NorneTro
 					string Str1=Phrase1[SettingBarParameters[i].StateNumber];
 					
 					SettingBarParameters[i].Event=1;
-					if(Phrase[0]=="Stim1" || Phrase[0]=="Stim2" || Phrase[0]=="Stim1 Polarity" || Phrase[0]=="Stim2 Polarity" || Phrase[0]=="Stim1 Current(µA)" || Phrase[0]=="Stim2 Current(µA)" ) color = Color.Yellow ; else color = Color.FromArgb(255,0,0);
+					if(Phrase[0]=="Stim1" || Phrase[0]=="Stim2" || Phrase[0]=="Stim1 Polarity" || Phrase[0]=="Stim2 Polarity" || Phrase[0]=="Stim1 Current(µA)" || Phrase[0]=="Stim2 Current(µA)" ) color = Color.Yellow ; else if(DefaultColor[i].IsEmpty) color = Color.FromArgb(255,0,0);
 					if(Phrase1[0]!="Scroll")
 					{
 						if(MouseButton==1)
@@ -922,8 +926,10 @@ namespace NorneTro
 		
 		public void Refresh()
 		{
+			System.Drawing.Image Shown=PB1.Image;
 			PB1.Image = Image();
 			PB1.Refresh();
+			if(Shown!=null) Shown.Dispose();
 		}
 		
 		/// <summary>
@@ -933,7 +939,7 @@ namespace NorneTro
 		public Bitmap Image() 
 		{
 			Bitmap Bmp1 = new Bitmap(Height, Width, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-			System.Drawing.Imaging.BitmapData bmpData1 = Bmp1.LockBits(new Rectangle(0,0,Height, Width), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+			System.Drawing.Imaging.BitmapData bmpData1 = Bmp1.LockBits(new Rectangle(0,0,Height, Width), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
 			IntPtr P1=bmpData1.Scan0;
 			
 			Marshal.Copy(Screen3, 0, bmpData1.Scan0, bytes);

@@ -225,7 +225,7 @@ namespace NorneTro
             else k1 = 0;
             // Projects the line through the window-0 peak to the window-1 trough time. The result
             // is the trough depth below that line.
-            m1 = k1 * (Analysis.MinTime[1] - Analysis.MinTime[0]) + Analysis.Max[0];
+            m1 = k1 * (Analysis.MinTime[1] - Analysis.MaxTime[0]) + Analysis.Max[0];
             t1 = m1 - Analysis.Min[1];
             TextBox1.Text = "";
             TextBox1.Text = TextBox1.Text + " PS:" + Convert.ToString(t1);
@@ -334,8 +334,11 @@ namespace NorneTro
                     // cost of repainting.
                     if (Setting.ShowPointer >= Setting.ShowStep)
                     {
+                        // The bitmap shown before is released once the new one is on screen.
+                        System.Drawing.Image Shown = PB1.Image;
                         PB1.Image = Image();
                         PB1.Refresh();
+                        if (Shown != null) Shown.Dispose();
                         Setting.ShowPointer = 0;
                     }
 
@@ -631,7 +634,7 @@ namespace NorneTro
             // Format32bppRgb ignores the fourth byte. Its stride is Height*4, so one block copy of
             // Screen3 fills the bitmap.
             Bitmap bitmap = new Bitmap(Height, Width, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-            System.Drawing.Imaging.BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, Height, Width), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+            System.Drawing.Imaging.BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, Height, Width), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             IntPtr ptr = bitmapData.Scan0;
             System.Runtime.InteropServices.Marshal.Copy(Screen3, 0, bitmapData.Scan0, bytes);
             bitmap.UnlockBits(bitmapData);
@@ -720,7 +723,7 @@ namespace NorneTro
                     // Shallow lines step in x and steep lines step in y. This way every step sets
                     // one pixel without gaps.
                     if (i >= Math.Abs(j)) for (k = x1; k <= x2; k++) { Y2 = (int)Math.Round((Slope * (k - x1)) + y1); SetPixel(pen.Color, k, Y2); }
-                    else for (k = Y1; k <= Y2; k++) { Y2 = (int)Math.Round(((k - y1) / (Slope)) + x1); SetPixel(pen.Color, Y2, k); }
+                    else for (k = Y1; k <= Y2; k++) SetPixel(pen.Color, (int)Math.Round(((k - y1) / (Slope)) + x1), k);
                 }
             }
         }
@@ -759,7 +762,7 @@ namespace NorneTro
                 {
                     Slope = (double)j / (double)i;
                     if (i >= Math.Abs(j)) for (k = x1; k <= x2; k++) { Y2 = (int)Math.Round((Slope * (k - x1)) + y1); SetGreenPixel(k, Y2); }
-                    else for (k = Y1; k <= Y2; k++) { Y2 = (int)Math.Round(((k - y1) / (Slope)) + x1); SetGreenPixel(Y2, k); }
+                    else for (k = Y1; k <= Y2; k++) SetGreenPixel((int)Math.Round(((k - y1) / (Slope)) + x1), k);
                 }
             }
         }
@@ -798,7 +801,7 @@ namespace NorneTro
                 {
                     Slope = (double)j / (double)i;
                     if (i >= Math.Abs(j)) for (k = x1; k <= x2; k++) { Y2 = (int)Math.Round((Slope * (k - x1)) + y1); SetRedPixel(k, Y2); }
-                    else for (k = Y1; k <= Y2; k++) { Y2 = (int)Math.Round(((k - y1) / (Slope)) + x1); SetRedPixel(Y2, k); }
+                    else for (k = Y1; k <= Y2; k++) SetRedPixel((int)Math.Round(((k - y1) / (Slope)) + x1), k);
                 }
             }
         }
@@ -841,9 +844,7 @@ namespace NorneTro
             {
                 if (Setting.FileStatus == 0)
                 {
-                    // OpenOrCreate does not truncate, so a longer existing file keeps its trailing
-                    // bytes.
-                    Setting.RecordingFileStream = new System.IO.FileStream(Setting.RecordingFileName + ".Trace", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
+                    Setting.RecordingFileStream = new System.IO.FileStream(Setting.RecordingFileName + ".Trace", System.IO.FileMode.Create, System.IO.FileAccess.Write);
                     Setting.RecordingBinaryWriter = new System.IO.BinaryWriter(Setting.RecordingFileStream);
                     Setting.FileStatus = 1;
                 }

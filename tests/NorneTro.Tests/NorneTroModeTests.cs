@@ -149,6 +149,21 @@ namespace NorneTro.Tests
                 Assert.Equal(Color.Black.ToArgb(), Shown.GetPixel(12, Bottom).ToArgb());
                 Assert.Equal(Color.Yellow.ToArgb(), Shown.GetPixel(1, Bottom - 1).ToArgb());
                 Assert.Equal(Color.Black.ToArgb(), Shown.GetPixel(1, Bottom - 2).ToArgb());
+
+                // A protocol typed key by key is taken when it is whole; "Protocol 09" is picked too.
+                ComboBox Pick = Ui.Field<ComboBox>(Form1, "PSTHcomboBox");
+                Pick.Text = "P";
+                Ui.Call(Form1, "PSTHcomboBox_TextUpdate");
+                foreach (char Key in "rotocol 2")
+                {
+                    Pick.Text += Key;
+                    Ui.Call(Form1, "PSTHcomboBox_TextUpdate");
+                }
+                Assert.Equal("Protocol 2", Pick.Text);
+                Assert.Equal(1, Form1.DataAq.PSTHprotocolNumber);
+                Pick.Text = "Protocol 09";
+                Ui.Call(Form1, "PSTHcomboBox_SelectedIndexChanged");
+                Assert.Equal(8, Form1.DataAq.PSTHprotocolNumber);
             });
         }
 
