@@ -196,7 +196,8 @@ namespace NorneTro.Tests
                 Assert.Equal(6, Value(Analysis, "Total Spike"));
                 Assert.Equal(3.0, Value(Analysis, "Threshold"));
 
-                // A fractional scale, or one with two points, redraws or is ignored when a setting changes.
+                // A fractional scale is drawn, one with two points is ignored, and neither stops a
+                // later setting change.
                 TextBox Scale = Ui.Field<TextBox>(Analysis, "textBox_scale");
                 Scale.Text = "0.5";
                 BinSize.Value = 20;
@@ -222,8 +223,8 @@ namespace NorneTro.Tests
                 Assert.Equal(new[] { "OpenPSTH" }, Ui.Answering(() => Ui.Field<MenuItem>(Form1, "menuItem2").PerformClick(), Path.Combine(Folder, "notes.txt")));
                 Assert.Null(Ui.Field<PictureBox>(Ui.OpenForm<OpenPSTH>(), "PSTHpictureBox").Image);
 
-                // A file cut short keeps its whole trials, or its part of one trial; one cut inside
-                // its header is refused.
+                // A file cut short keeps its whole trials, or its part of one trial; one cut before
+                // its trial flags is refused.
                 byte[] Bytes = File.ReadAllBytes(PSTHFile);
                 foreach (int Length in new[] { 103 + 250, 103 + 50, 40 })
                 {
