@@ -348,11 +348,7 @@ namespace NorneTro
 					// limits refresh cost at fast timebases.
 					if(Setting.ShowPointer>=Setting.ShowStep)
 					{
-						// The bitmap shown before is released once the new one is on screen.
-						System.Drawing.Image Shown=PB1.Image;
-						PB1.Image=Image();
-						PB1.Refresh();
-						if(Shown!=null) Shown.Dispose();
+						Refresh();
 						
 						Setting.ShowPointer=0;
 					}
@@ -926,6 +922,7 @@ namespace NorneTro
 		
 		public void Refresh()
 		{
+			// The bitmap shown before is released once the new one is on screen.
 			System.Drawing.Image Shown=PB1.Image;
 			PB1.Image = Image();
 			PB1.Refresh();
