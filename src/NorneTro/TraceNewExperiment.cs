@@ -108,39 +108,37 @@ Message1, RFNBox, SFNBox,  pictureBoxElapsedTime,
         }
         private void Load_Scopes(int ScopeNumbers)
         {
-            int Oneside_mod = Width - 20;
-            int whedth;
+            int ScopeWidth = Width - 20;
+            int n;
             int ScopeHeight = ((480 - 20 * (ScopeNumbers - 1)) / ScopeNumbers);
-            int scopDraw = Oneside_mod;
-            for (whedth = 0; whedth < ScopeNumbers; whedth++)
+            for (n = 0; n < ScopeNumbers; n++)
             {
-                scopDraw = Oneside_mod;
-                Scope[whedth] = new SBscope(this, 9, 1, scopDraw,
-                    (ScopeHeight), 0, (ScopeHeight + 22) * whedth);
+                Scope[n] = new SBscope(this, 9, 1, ScopeWidth,
+                    ScopeHeight, 0, (ScopeHeight + 22) * n);
             }
             if (FirstLoad == 0)
             {
-                StimBarPictureBox.Width = Oneside_mod;
+                StimBarPictureBox.Width = ScopeWidth;
                 Scope[4] = new SBscope(StimBarPictureBox, 6);
             }
 
                 LoadSetting();
 
-            for (whedth = 0; whedth < ScopeNumbers; whedth++)
+            for (n = 0; n < ScopeNumbers; n++)
             {
-                Scope[whedth].LoadSettingBar("Channel:1,0,2 ,1");
-                Scope[whedth].LoadSettingBar("Mode:Off,0,One Trace             ,1,Free Run,2");
+                Scope[n].LoadSettingBar("Channel:1,0,2 ,1");
+                Scope[n].LoadSettingBar("Mode:Off,0,One Trace             ,1,Free Run,2");
 
-                Scope[whedth].LoadSettingBar("V/D:2mv         ,0.002,5mv,0.005,10mv,0.010,20mv,0.020,50mv,0.050,100mv,0.100,200mv,0.200,500mv,0.500,1v,1,2v,2,5v,5,10v,10");
-                Scope[whedth].LoadSettingBar("T/D:2ms         ,0.002,5ms,0.005,10ms,0.010,20ms,0.020,50ms,0.050,100ms,0.100,200ms,0.200,500ms,0.500,1S,1,2S,2,5S,5,10S,10,1min,60");
-                Scope[whedth].LoadSettingBar("Invert:Off,1,On,-1");
-                Scope[whedth].LoadSettingBar("Gain:1,1,5,5,10,10,20,20,50,50,100,100,200,200,500,500,1000,1000,2000,2000,10000        ,10000");
-                Scope[whedth].LoadSettingBar("LF:0.1Hz           ,0.1,1Hz,1,10Hz,10,100Hz,100,300Hz ,300");
-                Scope[whedth].LoadSettingBar("HF:30Hz          ,30,40Hz,40,50Hz,50,100Hz,100,1000Hz,1000,2000Hz,2000,3000Hz,3000,5000Hz,5000");
-                Scope[whedth].LoadSettingBar("Notch:Off,0,On,1");
+                Scope[n].LoadSettingBar("V/D:2mv         ,0.002,5mv,0.005,10mv,0.010,20mv,0.020,50mv,0.050,100mv,0.100,200mv,0.200,500mv,0.500,1v,1,2v,2,5v,5,10v,10");
+                Scope[n].LoadSettingBar("T/D:2ms         ,0.002,5ms,0.005,10ms,0.010,20ms,0.020,50ms,0.050,100ms,0.100,200ms,0.200,500ms,0.500,1S,1,2S,2,5S,5,10S,10,1min,60");
+                Scope[n].LoadSettingBar("Invert:Off,1,On,-1");
+                Scope[n].LoadSettingBar("Gain:1,1,5,5,10,10,20,20,50,50,100,100,200,200,500,500,1000,1000,2000,2000,10000        ,10000");
+                Scope[n].LoadSettingBar("LF:0.1Hz           ,0.1,1Hz,1,10Hz,10,100Hz,100,300Hz ,300");
+                Scope[n].LoadSettingBar("HF:30Hz          ,30,40Hz,40,50Hz,50,100Hz,100,1000Hz,1000,2000Hz,2000,3000Hz,3000,5000Hz,5000");
+                Scope[n].LoadSettingBar("Notch:Off,0,On,1");
 
 
-                Scope[whedth].Setting.SignalColor = Color.FromArgb(0, 255, 0);
+                Scope[n].Setting.SignalColor = Color.FromArgb(0, 255, 0);
 
             }
             {
