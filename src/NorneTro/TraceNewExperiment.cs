@@ -95,7 +95,6 @@ Message1, RFNBox, SFNBox,  pictureBoxElapsedTime,
             Load_Scopes(DataAq.ScopeNumbers);
 
 
-            char[] ScopeChar = new char[100];
             for (int i = 0; i < ProtocolNumbers; i++)
             {
                 Array.Resize(ref DataAq.Protocol[i].Stimulator, 1000);
@@ -335,37 +334,37 @@ Message1, RFNBox, SFNBox,  pictureBoxElapsedTime,
         {
             Keys key = e.KeyCode;
             string KeyMessage = Convert.ToString(key);
-            int Scale = (int)DataAq.TimeElapsed / DataAq.SampleRate;
+            int Seconds = (int)DataAq.TimeElapsed / DataAq.SampleRate;
             string TextTemp = EventtextBox.Text + "\r\ne" + "\r\n" + "e" + "\r\n" + "e" + "\r\n" + "e" + "\r\n" + "e" + "\r\n";
             string[] EventList = TextTemp.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             if (KeyMessage == "F1")
             {
                 DataAq.EventComment[0] = EventList[0];
-                DataAq.EventValue[0] = Scale;
+                DataAq.EventValue[0] = Seconds;
                 DataAq.EventStatus[0] = 1;
             }
             else if (KeyMessage == "F2")
             {
                 DataAq.EventComment[1] = EventList[1];
-                DataAq.EventValue[1] = Scale;
+                DataAq.EventValue[1] = Seconds;
                 DataAq.EventStatus[1] = 1;
             }
             else if (KeyMessage == "F3")
             {
                 DataAq.EventComment[2] = EventList[2];
-                DataAq.EventValue[2] = Scale;
+                DataAq.EventValue[2] = Seconds;
                 DataAq.EventStatus[2] = 1;
             }
             else if (KeyMessage == "F4")
             {
                 DataAq.EventComment[3] = EventList[3];
-                DataAq.EventValue[3] = Scale;
+                DataAq.EventValue[3] = Seconds;
                 DataAq.EventStatus[3] = 1;
             }
             else if (KeyMessage == "F5")
             {
                 DataAq.EventComment[4] = EventList[4];
-                DataAq.EventValue[4] = Scale;
+                DataAq.EventValue[4] = Seconds;
                 DataAq.EventStatus[4] = 1;
             }
 
