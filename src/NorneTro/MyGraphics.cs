@@ -4,8 +4,8 @@ namespace NorneTro
 {
     /// <summary>
     /// Draws into Screen3, a 32-bit pixel buffer with 4 bytes per pixel in blue, green, red, unused
-    /// order to match Format32bppRgb. Height is the pixel count along x and Width the count along
-    /// y, as Bitmap(Height, Width) shows.
+    /// order to match Format32bppRgb. Width is the pixel count along x and Height the count along
+    /// y, as Bitmap(Width, Height) shows.
     /// </summary>
     class MyGraphics
     {
@@ -18,21 +18,21 @@ namespace NorneTro
 
         public Screen[,] Screen1 = new Screen[984, 211];
 
-        public int Height;
         public int Width;
+        public int Height;
 
         public byte[] Screen3;
 
         public int bytes;
 
-        public MyGraphics(int height, int width)
+        public MyGraphics(int width, int height)
         {
-            Height = height;
             Width = width;
+            Height = height;
 
-            // Example: Height 984 and Width 211 give 830,496 bytes. A fresh buffer is all zero,
+            // Example: Width 984 and Height 211 give 830,496 bytes. A fresh buffer is all zero,
             // which is black.
-            bytes = Height * Width * 4;
+            bytes = Width * Height * 4;
 
             Screen3 = new byte[bytes];
         }
@@ -43,18 +43,18 @@ namespace NorneTro
         /// </summary>
         public System.Drawing.Bitmap Image()
         {
-            System.Drawing.Bitmap NewBitmap = new System.Drawing.Bitmap(Height, Width, 
+            System.Drawing.Bitmap NewBitmap = new System.Drawing.Bitmap(Width, Height, 
                 System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             
             
             System.Drawing.Imaging.BitmapData BitmapData = NewBitmap.LockBits(
-                new System.Drawing.Rectangle(0, 0, Height, Width),
+                new System.Drawing.Rectangle(0, 0, Width, Height),
                 System.Drawing.Imaging.ImageLockMode.WriteOnly,
                 System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             IntPtr ptr = BitmapData.Scan0;
 
             // A single copy works because a 32bpp row has no padding. The bitmap stride therefore
-            // equals Height*4, and rows lie back to back as they do in Screen3.
+            // equals Width*4, and rows lie back to back as they do in Screen3.
             System.Runtime.InteropServices.Marshal.Copy(Screen3, 0, BitmapData.Scan0, bytes);
 
             NewBitmap.UnlockBits(BitmapData);
@@ -64,10 +64,10 @@ namespace NorneTro
 
         public void SetPixel(System.Drawing.Color color, int x, int y)
         {
-            // Row-major offset: x=10, y=2 with Height 984 gives (2*984+10)*4 = 7912. There is no
+            // Row-major offset: x=10, y=2 with Width 984 gives (2*984+10)*4 = 7912. There is no
             // bounds check. x must be within 0..Height-1 and y within 0..Width-1, otherwise the
             // write lands in another row or throws.
-            int index = x*4 + y* Height*4;
+            int index = x*4 + y* Width*4;
 
             Screen3[index]     =   color.B;
             Screen3[index + 1] =   color.G;
@@ -84,14 +84,14 @@ namespace NorneTro
 
             // Coordinates past the far edge are pinned to the last row or column. This moves the
             // endpoint and changes that segment's slope. Negative values are not clamped.
-            if (y1 >= Width)
-                y1 = Width - 1;
-            if (y2 >= Width)
-                y2 = Width - 1;
-            if (x1 >= Height)
-                x1 = Height - 1;
-            if (x2 >= Height)
-                x2 = Height - 1;
+            if (y1 >= Height)
+                y1 = Height - 1;
+            if (y2 >= Height)
+                y2 = Height - 1;
+            if (x1 >= Width)
+                x1 = Width - 1;
+            if (x2 >= Width)
+                x2 = Width - 1;
 
             Delta_X = x2 - x1;
             Delta_Y = y2 - y1;
@@ -162,14 +162,14 @@ namespace NorneTro
             int Delta_X, Delta_Y, x, y, startY, endY;
             double Slope;
 
-            if (y1 >= Width)
-                y1 = Width - 1;
-            if (y2 >= Width)
-                y2 = Width - 1;
-            if (x1 >= Height)
-                x1 = Height - 1;
-            if (x2 >= Height)
-                x2 = Height - 1;
+            if (y1 >= Height)
+                y1 = Height - 1;
+            if (y2 >= Height)
+                y2 = Height - 1;
+            if (x1 >= Width)
+                x1 = Width - 1;
+            if (x2 >= Width)
+                x2 = Width - 1;
 
             Delta_X = x2 - x1;
             Delta_Y = y2 - y1;
@@ -233,14 +233,14 @@ namespace NorneTro
             int Delta_X, Delta_Y, x, y, startY, endY;
             double Slope;
 
-            if (y1 >= Width)
-                y1 = Width - 1;
-            if (y2 >= Width)
-                y2 = Width - 1;
-            if (x1 >= Height)
-                x1 = Height - 1;
-            if (x2 >= Height)
-                x2 = Height - 1;
+            if (y1 >= Height)
+                y1 = Height - 1;
+            if (y2 >= Height)
+                y2 = Height - 1;
+            if (x1 >= Width)
+                x1 = Width - 1;
+            if (x2 >= Width)
+                x2 = Width - 1;
 
             Delta_X = x2 - x1;
             Delta_Y = y2 - y1;
@@ -300,7 +300,7 @@ namespace NorneTro
 
         public void SetGreenPixel(int x, int y)
         {
-            int index = x * 4 + y * Height * 4;
+            int index = x * 4 + y * Width * 4;
     
             // Sets only the green byte and leaves the others. Green drawn over red therefore sets
             // both channels to 255; clear to black first for pure colours.
@@ -310,14 +310,14 @@ namespace NorneTro
 
         public void SetRedPixel(int x, int y)
         {
-            int index = x * 4 + y * Height * 4;
+            int index = x * 4 + y * Width * 4;
 
             Screen3[index + 2]  = 255;
 
         }
 
         /// <summary>
-        /// Fills Width rows of Height pixels, writing every byte of Screen3. The fourth byte is set
+        /// Fills Height rows of Width pixels, writing every byte of Screen3. The fourth byte is set
         /// to 255, though Format32bppRgb ignores it.
         /// </summary>
         public void Clear(System.Drawing.Color color)
@@ -328,11 +328,11 @@ namespace NorneTro
 
             int index = 0;
 
-            for (i = 0; i < (Width); i++)
+            for (i = 0; i < (Height); i++)
             {
 
 
-                for (j = 0; j < (Height); j++)
+                for (j = 0; j < (Width); j++)
                 {
 
                     Screen3[index] = (byte) color.B;

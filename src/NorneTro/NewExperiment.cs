@@ -446,7 +446,7 @@ namespace NorneTro
         {
             // The main scope spans the window width minus 20 pixels.
             WScreen = this.Width - 20;
-            Scope[0].Width = WScreen;
+            Scope[0].Height = WScreen;
             Scope[0].Setting.Gain = 1;
 
             Scope[0].LoadSettingBar("V/D:5mv      ,0.005,10mv,0.010,20mv,0.020,50mv,0.050,100mv,0.100,200mv,0.200,500mv,0.500,1v,1,2v,2,5v,5,10v,10", Color.Red);

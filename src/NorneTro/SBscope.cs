@@ -30,7 +30,7 @@ namespace NorneTro
 		public int ActiveWindow=0;
 		public int MouseX=0,MouseY=0;
 		private Pixel[][] Pixels;
-		public int Height,Width;
+		public int Width,Height;
 		public struct Scope_Setting 
 		{
 			public int FileStatus;
@@ -141,15 +141,13 @@ namespace NorneTro
 			
 			PB1 = PictureBox1;
 			PB2 = PictureBox2;
-			// Height holds the box's pixel width and Width holds its pixel height. Every buffer
-			// index and clamp below uses them this way round.
-			Height = PB1.Width;
-			Width = PB1.Height;
+			Width = PB1.Width;
+			Height = PB1.Height;
 			// Places the zero line on a grid line at or just below the middle. For example, a
 			// 300-pixel-tall box gives 25*ceil(300/25/2) = 25*6 = 150.
-			Setting.VerticalOffset = Setting.ScopeGrid * (int)Math.Ceiling((double)Width/Setting.ScopeGrid/2);
-			// The buffer has 4 bytes per pixel (B,G,R,A), and each row is Height*4 bytes long.
-			bytes = Height * Width * 4;
+			Setting.VerticalOffset = Setting.ScopeGrid * (int)Math.Ceiling((double)Height/Setting.ScopeGrid/2);
+			// The buffer has 4 bytes per pixel (B,G,R,A), and each row is Width*4 bytes long.
+			bytes = Width * Height * 4;
 			Screen3 = new byte[bytes];
 			PB1.MouseEnter += new EventHandler(this.MouseEnter);
 			PB1.MouseLeave += new EventHandler(this.PB1MouseLeave);
@@ -199,10 +197,10 @@ namespace NorneTro
 			Setting.HorizentalScale0=Setting.ScopeSampleRate*1000.0/Setting.ScopeGrid;
 			
 			PB2 = PictureBox2;
-			Height = PB2.Width;
-			Width = PB2.Height;
-			Setting.VerticalOffset = Setting.ScopeGrid * (int)Math.Ceiling((double)Width/Setting.ScopeGrid/2);
-			bytes = Height * Width * 4;
+			Width = PB2.Width;
+			Height = PB2.Height;
+			Setting.VerticalOffset = Setting.ScopeGrid * (int)Math.Ceiling((double)Height/Setting.ScopeGrid/2);
+			bytes = Width * Height * 4;
 			Screen3 = new byte[bytes];
 			ParamNumbers1 = ParamNumbers;
 			
@@ -321,15 +319,15 @@ namespace NorneTro
 			
 			// Mode 2 wraps around to the left edge and keeps sweeping. Mode 1 stops drawing once
 			// the sweep reaches the right edge.
-			if(Setting.ShowMode==2 || (Setting.ShowMode==1 && a1<Height))
+			if(Setting.ShowMode==2 || (Setting.ShowMode==1 && a1<Width))
 			{
 				if(Setting.ShowMode==2)
 				{
-					a1 = a1 % Height;
-					a2 = a2 % Height;
+					a1 = a1 % Width;
+					a2 = a2 % Width;
 				}
 
-				if(a1<Height && a2>=a1)
+				if(a1<Width && a2>=a1)
 				{
 					// The scale is Gain*ScopeGrid/(V/D*channel scale) pixels per signal unit. At
 					// gain 1 and V/D*scale 100, a value of 200 is 2 grid divisions, or 50 pixels.
@@ -354,22 +352,22 @@ namespace NorneTro
 					}
 						
 					// Blanks the column two ahead of the pen to erase the previous sweep there.
-					DrawLine(new Pen(Color.Black), a1+2, 0, a1+2, Width);
+					DrawLine(new Pen(Color.Black), a1+2, 0, a1+2, Height);
 					// Repaints the horizontal grid dots in the column that was just drawn.
-					for(int i=0; i<Width/Setting.ScopeGrid;i++)
+					for(int i=0; i<Height/Setting.ScopeGrid;i++)
 					{
 						SetPixel(Color.FromArgb(60,60,60),a1,i*Setting.ScopeGrid);
 					}
 					// Redraws a vertical grid line when the erase column lands on a grid boundary.
-					if (a1%Setting.ScopeGrid==(Setting.ScopeGrid-2)) DrawLine(new Pen(Color.FromArgb(60,60,60)), a1+2, 0, a1+2, Width);
+					if (a1%Setting.ScopeGrid==(Setting.ScopeGrid-2)) DrawLine(new Pen(Color.FromArgb(60,60,60)), a1+2, 0, a1+2, Height);
 					
 					// At the start of a sweep, the first three columns are blanked so that no
 					// trace remains at the left edge.
 					if (a1==0)
 					{
-						DrawLine(new Pen(Color.Black), 0, 0, 0, Width);
-						DrawLine(new Pen(Color.Black), 1, 0, 1, Width);
-						DrawLine(new Pen(Color.Black), 2, 0, 2, Width);
+						DrawLine(new Pen(Color.Black), 0, 0, 0, Height);
+						DrawLine(new Pen(Color.Black), 1, 0, 1, Height);
+						DrawLine(new Pen(Color.Black), 2, 0, 2, Height);
 					}
 				}
 				LastXA=a1;
@@ -726,7 +724,7 @@ namespace NorneTro
 		{
 			int L1,Event=0;
 			
-			Bitmap image = new Bitmap(Height, Width);
+			Bitmap image = new Bitmap(Width, Height);
 			Graphics image1 = Graphics.FromImage(image);
 			
 			for(int i=0;i<SettingBarParameters.Length;i++)
@@ -807,11 +805,11 @@ namespace NorneTro
 		//在視窗秀字反白行列
 		public void WriteString(string str1,string str2,Color color1,Color color2,int x1, int y1, int x2, int y2) 
 		{
-			Bitmap image = new Bitmap(Height, Width);
+			Bitmap image = new Bitmap(Width, Height);
 			Graphics image1 = Graphics.FromImage(image);
 			int i;
-      int ScopeGridWidth=1 + Height/Setting.ScopeGrid;
-      int ScopeGridHeight=1 + Width/Setting.ScopeGrid;
+      int ScopeGridWidth=1 + Width/Setting.ScopeGrid;
+      int ScopeGridHeight=1 + Height/Setting.ScopeGrid;
 
       for (i=0;i<ScopeGridWidth;i++) image1.DrawLine(new Pen(Color.FromArgb(60,60,60)),i*Setting.ScopeGrid,0,i*Setting.ScopeGrid,ScopeGridHeight*Setting.ScopeGrid);
       for (i=0;i<ScopeGridHeight;i++) image1.DrawLine(new Pen(Color.FromArgb(60,60,60)),0,i*Setting.ScopeGrid,ScopeGridWidth*Setting.ScopeGrid,i*Setting.ScopeGrid);
@@ -860,16 +858,16 @@ namespace NorneTro
 			
 			if(PB1 != null) 
 			{
-				int ScopeGridWidth=1 + Height/Setting.ScopeGrid;
-				int ScopeGridHeight=1 + Width/Setting.ScopeGrid;
+				int ScopeGridWidth=1 + Width/Setting.ScopeGrid;
+				int ScopeGridHeight=1 + Height/Setting.ScopeGrid;
 				
 				Clear(Color.Black	);
 				for (i=0;i<ScopeGridWidth;i++) DrawLine(new Pen(Color.FromArgb(60,60,60)),i*Setting.ScopeGrid,0,i*Setting.ScopeGrid,ScopeGridHeight*Setting.ScopeGrid);
 				for (i=0;i<ScopeGridHeight;i++) DrawLine(new Pen(Color.FromArgb(60,60,60)),0,i*Setting.ScopeGrid,ScopeGridWidth*Setting.ScopeGrid,i*Setting.ScopeGrid);
 				A1=Setting.VerticalOffset-(int)(DataAcquisition.Window[WindowChannel].Level1*(DataAcquisition.DigitalGain*Setting.ScopeGrid/(Setting.VerticalScale*DataAcquisition.VerticalScale0[0])));			
-				DrawLine(new Pen(color1), 0, A1, Height, A1);
+				DrawLine(new Pen(color1), 0, A1, Width, A1);
 				A1=Setting.VerticalOffset-(int)(DataAcquisition.Window[WindowChannel].Level2*(DataAcquisition.DigitalGain*Setting.ScopeGrid/(Setting.VerticalScale*DataAcquisition.VerticalScale0[0])));			
-				DrawLine(new Pen(color2), 0, A1, Height, A1);
+				DrawLine(new Pen(color2), 0, A1, Width, A1);
 			}
 		}
 		
@@ -888,8 +886,8 @@ namespace NorneTro
 					// Resetting to -1 keeps the value nonzero, so later calls while running keep
 					// redrawing. Only code that sets ClearScope to 0 stops this.
 					ClearScope=-1;
-					int ScopeGridWidth=1 + Height/Setting.ScopeGrid;
-					int ScopeGridHeight=1 + Width/Setting.ScopeGrid;
+					int ScopeGridWidth=1 + Width/Setting.ScopeGrid;
+					int ScopeGridHeight=1 + Height/Setting.ScopeGrid;
 					
 					Clear(Color.Black	);
 					for (i=0;i<ScopeGridWidth;i++) DrawLine(new Pen(Color.FromArgb(60,60,60)),i*Setting.ScopeGrid,0,i*Setting.ScopeGrid,ScopeGridHeight*Setting.ScopeGrid);
@@ -931,12 +929,12 @@ namespace NorneTro
 		
 		/// <summary>
 		/// Copies the pixel buffer into a new 32bpp bitmap. Rows in this format carry no padding,
-		/// so the buffer's Height*4 row length matches the bitmap stride.
+		/// so the buffer's Width*4 row length matches the bitmap stride.
 		/// </summary>
 		public Bitmap Image() 
 		{
-			Bitmap Bmp1 = new Bitmap(Height, Width, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-			System.Drawing.Imaging.BitmapData bmpData1 = Bmp1.LockBits(new Rectangle(0,0,Height, Width), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+			Bitmap Bmp1 = new Bitmap(Width, Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+			System.Drawing.Imaging.BitmapData bmpData1 = Bmp1.LockBits(new Rectangle(0,0,Width, Height), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
 			IntPtr P1=bmpData1.Scan0;
 			
 			Marshal.Copy(Screen3, 0, bmpData1.Scan0, bytes);
@@ -948,9 +946,9 @@ namespace NorneTro
 		public void SetPixel(Color color, int x, int y) 
 		{
 			int s;
-			// Byte offset of pixel (x,y) in B,G,R,A order. x must be below Height and y below
-			// Width.
-			s=x*4+y*Height*4;
+			// Byte offset of pixel (x,y) in B,G,R,A order. x must be below Width and y below
+			// Height.
+			s=x*4+y*Width*4;
 			Screen3[s] = color.B;
 			Screen3[s+1] = color.G;
 			Screen3[s+2] = color.R;
@@ -960,7 +958,7 @@ namespace NorneTro
 		public Pixel GetPixel(int x, int y) 
 		{
 			Pixel p1;
-			int s=x*4+y*Height*4;
+			int s=x*4+y*Width*4;
 			
 			p1.Blue=Screen3[s];
 			p1.Green=Screen3[s+1];
@@ -1001,10 +999,10 @@ namespace NorneTro
 			int x, y, dx, dy, ymin, ymax;
 			double m;  
 			
-			if (y1>=Width) y1=Width-1;
-			if (y2>=Width) y2=Width-1;
-			if (x1>=Height) x1=Height-1;
-			if (x2>=Height) x2=Height-1;
+			if (y1>=Height) y1=Height-1;
+			if (y2>=Height) y2=Height-1;
+			if (x1>=Width) x1=Width-1;
+			if (x2>=Width) x2=Width-1;
 			
 			if (y1<0) y1=0;
 			if (y2<0) y2=0;
@@ -1061,10 +1059,10 @@ namespace NorneTro
 			int x, y, dx, dy, ymin, ymax;
 			double m;  
 			
-			if (y1>=Width) y1=Width-1;
-			if (y2>=Width) y2=Width-1;
-			if (x1>=Height) x1=Height-1;
-			if (x2>=Height) x2=Height-1;
+			if (y1>=Height) y1=Height-1;
+			if (y2>=Height) y2=Height-1;
+			if (x1>=Width) x1=Width-1;
+			if (x2>=Width) x2=Width-1;
 			
 			if (y1<0) y1=0;
 			if (y2<0) y2=0;
@@ -1120,10 +1118,10 @@ namespace NorneTro
 			int x, y, dx, dy, ymin, ymax;
 			double m;  
 			
-			if (y1>=Width) y1=Width-1;
-			if (y2>=Width) y2=Width-1;
-			if (x1>=Height) x1=Height-1;
-			if (x2>=Height) x2=Height-1;
+			if (y1>=Height) y1=Height-1;
+			if (y2>=Height) y2=Height-1;
+			if (x1>=Width) x1=Width-1;
+			if (x2>=Width) x2=Width-1;
 			
 			if (y1<0) y1=0;
 			if (y2<0) y2=0;
@@ -1180,7 +1178,7 @@ namespace NorneTro
 		public void SetGreenPixel(int x, int y) 
 		{
 			int s;
-			s=x*4+y*Height*4;
+			s=x*4+y*Width*4;
 			
 			Screen3[s+1] = 255;
 		}
@@ -1190,7 +1188,7 @@ namespace NorneTro
 		public void SetRedPixel(int x, int y) 
 		{
 			int s;
-			s=x*4+y*Height*4;
+			s=x*4+y*Width*4;
 			
 			Screen3[s+2] = 255;
 		}
@@ -1202,8 +1200,8 @@ namespace NorneTro
 			int i, j, p;
 			
 			p = 0;
-			for(i=0;i<Width;i++) 		
-				for(j=0;j<Height;j++)
+			for(i=0;i<Height;i++) 		
+				for(j=0;j<Width;j++)
 				{
 					Screen3[p]=color.B;
 					Screen3[p+1]=color.G;

@@ -11,8 +11,7 @@ namespace NorneTro
 {
     /// <summary>
     /// Draws traces into the Screen3 pixel buffer and copies it to PB1, and draws a clickable
-    /// settings bar on PB2. Note that Height holds the panel's pixel width (columns) and Width
-    /// holds its pixel height (rows).
+    /// settings bar on PB2.
     /// </summary>
     public class TraceSBscope 
     {
@@ -102,7 +101,7 @@ namespace NorneTro
 
         public SettingBarParam[] SettingBarParameters = new SettingBarParam[1];
         private Pixel[][] Pixels;
-        public int Height, Width;
+        public int Width, Height;
         public Byte[] Screen3;
         public int bytes;
         private PictureBox PB1, PB2;
@@ -135,17 +134,14 @@ namespace NorneTro
             PB1 = P1;
             PB2 = P2;
 
-            // Height and Width are swapped against the control's own names: Height is the column
-            // count and Width is the row count. Every x is checked against Height and every y
-            // against Width.
-            Height = PB1.Width;
-            Width = PB1.Height;
-            // Puts the zero line on a grid line near mid-screen. With Width 300 it is 25*ceil(6.0)
-            // = 150. With Width 310 it is 25*ceil(6.2) = 175.
-            Setting.VerticalOffset = Setting.ScopeGrid * (int)Math.Ceiling((Double)Width / Setting.ScopeGrid / 2);  
+            Width = PB1.Width;
+            Height = PB1.Height;
+            // Puts the zero line on a grid line near mid-screen. With Height 300 it is 25*ceil(6.0)
+            // = 150. With Height 310 it is 25*ceil(6.2) = 175.
+            Setting.VerticalOffset = Setting.ScopeGrid * (int)Math.Ceiling((Double)Height / Setting.ScopeGrid / 2);  
 
-            // Four bytes per pixel, B, G, R, A, row after row. A row is Height*4 bytes long.
-            bytes = Height * Width * 4;
+            // Four bytes per pixel, B, G, R, A, row after row. A row is Width*4 bytes long.
+            bytes = Width * Height * 4;
             Screen3 = new Byte[bytes];
 
             PB1.MouseEnter += new EventHandler(MouseEnter);
@@ -245,11 +241,11 @@ namespace NorneTro
             Setting.HorizentalScale0 = (double)Setting.SavingSampleRate * 1000 / Setting.ScopeGrid;
             PB2 = PictureBox2;
 
-            Height = PB2.Width;
-            Width = PB2.Height;
-            Setting.VerticalOffset = Setting.ScopeGrid * (int)Math.Ceiling((Double)Width / Setting.ScopeGrid / 2);
+            Width = PB2.Width;
+            Height = PB2.Height;
+            Setting.VerticalOffset = Setting.ScopeGrid * (int)Math.Ceiling((Double)Height / Setting.ScopeGrid / 2);
 
-            bytes = Height * Width * 4;
+            bytes = Width * Height * 4;
             Screen3 = new Byte[bytes];
 
             PB2.MouseMove += new MouseEventHandler(MouseMove);
@@ -281,9 +277,9 @@ namespace NorneTro
 
         public void Resize(object sender, MouseEventArgs e)
         {
-            Height = PB1.Width;
-            Width = PB1.Height;
-            bytes = Height * Width * 4;
+            Width = PB1.Width;
+            Height = PB1.Height;
+            bytes = Width * Height * 4;
             Screen3 = new Byte[bytes];
             DrawScope();
         }
@@ -300,9 +296,9 @@ namespace NorneTro
 
             // Mode 1 draws a single sweep and stops at the right edge. Mode 2 wraps around and
             // keeps overwriting.
-            if (Setting.ShowMode == 2 || (Setting.ShowMode == 1 && X < Height))
+            if (Setting.ShowMode == 2 || (Setting.ShowMode == 1 && X < Width))
             {
-                if (X < Height)
+                if (X < Width)
                 {
                     Analysis.Backup[Analysis.BackupPointer] = Signal;
 
@@ -310,14 +306,14 @@ namespace NorneTro
 
                 if (Setting.ShowMode == 2)
                 {
-                    X %= Height;
-                    X1 %= Height;
+                    X %= Width;
+                    X1 %= Width;
                 }
 
                 // A line is drawn only while the column stays on screen and does not step
                 // backwards. This skips the segment that would join the right edge to column 0
                 // after a wrap.
-                if (X < Height && X1 >= X)
+                if (X < Width && X1 >= X)
                 {
                     // Maps raw counts to pixels. Gain enlarges the trace, and VerticalScale times
                     // the channel's base scale is the count span of one 25-pixel grid cell.
@@ -345,19 +341,19 @@ namespace NorneTro
                     // Clears the column two pixels ahead of the trace, so the sweep erases the
                     // previous pass just before redrawing it. A column that falls on a grid line
                     // gets its grey restored.
-                    DrawLine(new Pen(Color.Black), X + 2, 0, X + 2, Width);
-                    if ((X % Setting.ScopeGrid) == Setting.ScopeGrid - 2) DrawLine(new Pen(Color.FromArgb(60, 60, 60)), X + 2, 0, X + 2, Width);
+                    DrawLine(new Pen(Color.Black), X + 2, 0, X + 2, Height);
+                    if ((X % Setting.ScopeGrid) == Setting.ScopeGrid - 2) DrawLine(new Pen(Color.FromArgb(60, 60, 60)), X + 2, 0, X + 2, Height);
                     // At wrap, the first three columns are blanked, because the X+2 eraser never
                     // reaches them.
                     if (X == 0)
                     {
-                        DrawLine(new Pen(Color.Black), 0, 0, 0, Width);
-                        DrawLine(new Pen(Color.Black), 1, 0, 1, Width);
-                        DrawLine(new Pen(Color.Black), 2, 0, 2, Width);
+                        DrawLine(new Pen(Color.Black), 0, 0, 0, Height);
+                        DrawLine(new Pen(Color.Black), 1, 0, 1, Height);
+                        DrawLine(new Pen(Color.Black), 2, 0, 2, Height);
                     }
 
                     // Puts back the grey horizontal grid dots under the new column.
-                    for (int i = 0; i < 1 + Width / Setting.ScopeGrid; i++)
+                    for (int i = 0; i < 1 + Height / Setting.ScopeGrid; i++)
                     {
                         DrawLine(new Pen(Color.FromArgb(60, 60, 60)), X, i * Setting.ScopeGrid, X + 1, i * Setting.ScopeGrid);
                     }
@@ -484,7 +480,7 @@ namespace NorneTro
                 if (Setting.HorizentalScale >= 0.2) Setting.ShowStep = 10;
                 else if (Setting.HorizentalScale == 0.1) Setting.ShowStep = 20;
                 else if (Setting.HorizentalScale == 0.05) Setting.ShowStep = 50;
-                else if (Setting.HorizentalScale <= 0.02) Setting.ShowStep = Height - 5;
+                else if (Setting.HorizentalScale <= 0.02) Setting.ShowStep = Width - 5;
                 if (RunningStatus == 0) DrawScope();
             }
             else if (Str == "Gain") Setting.Gain = SettingBarParameters[i].value[SettingBarParameters[i].StateNumber];
@@ -545,7 +541,7 @@ namespace NorneTro
             int Length;
             // The bitmap is sized like the panel but drawn on PB2. Only text at y = 1 is placed,
             // so its extra height stays blank.
-            Bitmap bitmap = new Bitmap(Height, Width);
+            Bitmap bitmap = new Bitmap(Width, Height);
             Graphics g = Graphics.FromImage(bitmap);
             Color color;
 
@@ -612,8 +608,8 @@ namespace NorneTro
             if (PB1 != null)
             {
 
-                j1 = 1 + Height / Setting.ScopeGrid;
-                j2 = 1 + Width / Setting.ScopeGrid;
+                j1 = 1 + Width / Setting.ScopeGrid;
+                j2 = 1 + Height / Setting.ScopeGrid;
                 Clear(Color.Black);
 
                 for (i = 0; i < j1; i++)
@@ -631,10 +627,10 @@ namespace NorneTro
 
         public Bitmap Image()
         {
-            // Format32bppRgb ignores the fourth byte. Its stride is Height*4, so one block copy of
+            // Format32bppRgb ignores the fourth byte. Its stride is Width*4, so one block copy of
             // Screen3 fills the bitmap.
-            Bitmap bitmap = new Bitmap(Height, Width, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-            System.Drawing.Imaging.BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, Height, Width), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+            Bitmap bitmap = new Bitmap(Width, Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+            System.Drawing.Imaging.BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, Width, Height), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             IntPtr ptr = bitmapData.Scan0;
             System.Runtime.InteropServices.Marshal.Copy(Screen3, 0, bitmapData.Scan0, bytes);
             bitmap.UnlockBits(bitmapData);
@@ -643,9 +639,9 @@ namespace NorneTro
 
         public void SetPixel(Color color, int x, int y)
         {
-            // This is row-major addressing. With Height 400, pixel (3,2) starts at 3*4 + 2*400*4 =
+            // This is row-major addressing. With Width 400, pixel (3,2) starts at 3*4 + 2*400*4 =
             // 3212.
-            int offset = x * 4 + y * Height * 4;
+            int offset = x * 4 + y * Width * 4;
             Screen3[offset++] = color.B;     //B
             Screen3[offset++] = color.G;     //G
             Screen3[offset++] = color.R;     //R
@@ -655,7 +651,7 @@ namespace NorneTro
         public Pixel GetPixel(int x, int y)
         {
             Pixel color;
-            int offset = x * 4 + y * Height * 4;
+            int offset = x * 4 + y * Width * 4;
             color.Blue = Screen3[offset];     //B
             color.Green = Screen3[offset + 1];     //G
             color.Red = Screen3[offset + 2];     //R
@@ -691,10 +687,10 @@ namespace NorneTro
             int i, j, k, Y1, Y2;
             double Slope;
 
-            if (y1 >= Width) y1 = Width - 1;
-            if (y2 >= Width) y2 = Width - 1;
-            if (x1 >= Height) x1 = Height - 1;
-            if (x2 >= Height) x2 = Height - 1;
+            if (y1 >= Height) y1 = Height - 1;
+            if (y2 >= Height) y2 = Height - 1;
+            if (x1 >= Width) x1 = Width - 1;
+            if (x2 >= Width) x2 = Width - 1;
             if (y1 < 0) y1 = 0;
             if (y2 < 0) y2 = 0;
             if (x1 < 0) x1 = 0;
@@ -732,10 +728,10 @@ namespace NorneTro
         {
             int i, j, k, Y1, Y2;
             double Slope;
-            if (y1 >= Width) y1 = Width - 1;
-            if (y2 >= Width) y2 = Width - 1;
-            if (x1 >= Height) x1 = Height - 1;
-            if (x2 >= Height) x2 = Height - 1;
+            if (y1 >= Height) y1 = Height - 1;
+            if (y2 >= Height) y2 = Height - 1;
+            if (x1 >= Width) x1 = Width - 1;
+            if (x2 >= Width) x2 = Width - 1;
             if (y1 < 0) y1 = 0;
             if (y2 < 0) y2 = 0;
             if (x1 < 0) x1 = 0;
@@ -771,10 +767,10 @@ namespace NorneTro
         {
             int i, j, k, Y1, Y2;
             double Slope;
-            if (y1 >= Width) y1 = Width - 1;
-            if (y2 >= Width) y2 = Width - 1;
-            if (x1 >= Height) x1 = Height - 1;
-            if (x2 >= Height) x2 = Height - 1;
+            if (y1 >= Height) y1 = Height - 1;
+            if (y2 >= Height) y2 = Height - 1;
+            if (x1 >= Width) x1 = Width - 1;
+            if (x2 >= Width) x2 = Width - 1;
             if (y1 < 0) y1 = 0;
             if (y2 < 0) y2 = 0;
             if (x1 < 0) x1 = 0;
@@ -808,7 +804,7 @@ namespace NorneTro
 
         public void SetGreenPixel(int x, int y)
         {
-            int offset = x * 4 + y * Height * 4;
+            int offset = x * 4 + y * Width * 4;
             // Sets only the green byte, so it mixes with the existing colour instead of replacing
             // it.
             Screen3[offset + 1] = 255;     //G
@@ -816,7 +812,7 @@ namespace NorneTro
 
         public void SetRedPixel(int x, int y)
         {
-            int offset = x * 4 + y * Height * 4;
+            int offset = x * 4 + y * Width * 4;
             // Sets only the red byte, so it mixes with the existing colour.
             Screen3[offset + 2] = 255;     //R
         }
@@ -824,8 +820,8 @@ namespace NorneTro
         {
             int i, j;
             int offset = 0;
-            for (j = 0; j < Width; j++)
-                for (i = 0; i < Height; i++)
+            for (j = 0; j < Height; j++)
+                for (i = 0; i < Width; i++)
                 {
                     Screen3[offset++] = color.B;     //B
                     Screen3[offset++] = color.G;     //G
