@@ -51,7 +51,6 @@ namespace NorneTro
                 new System.Drawing.Rectangle(0, 0, Width, Height),
                 System.Drawing.Imaging.ImageLockMode.WriteOnly,
                 System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-            IntPtr ptr = BitmapData.Scan0;
 
             // A single copy works because a 32bpp row has no padding. The bitmap stride therefore
             // equals Width*4, and rows lie back to back as they do in Screen3.
@@ -128,7 +127,7 @@ namespace NorneTro
                 if (Delta_Y != 0 && Delta_X != 0)    // Not a special case  
                 {
 
-                    Slope = (double)(Delta_Y) / (double)(Delta_X);  // Find slope
+                    Slope = (double)Delta_Y / Delta_X;  // Find slope
 
                     // Shallow lines step x and compute y; steep lines step y and compute x, so
                     // each step sets one pixel, whichever way the line is given.
@@ -205,7 +204,7 @@ namespace NorneTro
                 if (Delta_Y != 0 && Delta_X != 0)    // Not a special case  
                 {
 
-                    Slope = (double)(Delta_Y) / (double)(Delta_X);  // Find slope
+                    Slope = (double)Delta_Y / Delta_X;  // Find slope
 
                     if (System.Math.Abs(Delta_X) >= System.Math.Abs(Delta_Y))            // Find out which slope can be 
                     {                                       // approximated by a constant pixel shift.
@@ -276,7 +275,7 @@ namespace NorneTro
                 if (Delta_Y != 0 && Delta_X != 0)    // Not a special case  
                 {
 
-                    Slope = (double)(Delta_Y) / (double)(Delta_X);  // Find slope
+                    Slope = (double)Delta_Y / Delta_X;  // Find slope
 
                     if (System.Math.Abs(Delta_X) >= System.Math.Abs(Delta_Y))            // Find out which slope can be 
                     {                                       // approximated by a constant pixel shift.
@@ -335,9 +334,9 @@ namespace NorneTro
                 for (j = 0; j < (Width); j++)
                 {
 
-                    Screen3[index] = (byte) color.B;
-                    Screen3[index + 1] = (byte) color.G;
-                    Screen3[index + 2] = (byte) color.R;
+                    Screen3[index] = color.B;
+                    Screen3[index + 1] = color.G;
+                    Screen3[index + 2] = color.R;
                     Screen3[index + 3] = 255;
 
                     index = index + 4;

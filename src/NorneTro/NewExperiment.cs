@@ -387,8 +387,6 @@ namespace NorneTro
             }
 
             int tt;
-            char[] ss;
-            ss = new char[100];
 
             Array.Resize(ref DataAq.PSTH, 2);
 
@@ -799,7 +797,6 @@ namespace NorneTro
 
             // The buffer has fixed 65000-byte capacity, so n must stay at or below 64997.
             byte[] WriteBuffer1 = new byte[65000];
-            byte[] MYBUFF1 = new byte[65000];
 
             WriteBuffer1[0] = 17;
             WriteBuffer1[1] = (byte)(n % 256);
@@ -830,8 +827,6 @@ namespace NorneTro
 
         private void button6_Click(object sender, EventArgs e)
         {
-            byte[] buf = new byte[1000];
-            byte[] out1 = new byte[1000];
             DataAq.SPIinit(3000);
             Thread.Sleep(20);
             // The two pin patterns are sent 10 ms apart after the SPI setup and a 20 ms wait.

@@ -447,7 +447,7 @@ namespace NorneTro
 			}			
 			
 			// Width is estimated at 4 pixels per character of the longest label plus the name.
-			SettingBarParameters[ParamNumber].Length=(LL + Phrase[0].Length)*4;;
+			SettingBarParameters[ParamNumber].Length=(LL + Phrase[0].Length)*4;
 			
 			//設定位置
 			if(ParamNumber>0) SettingBarParameters[ParamNumber].XPosition=SettingBarParameters[ParamNumber-1].XPosition+SettingBarParameters[ParamNumber-1].Length+10;
@@ -562,7 +562,7 @@ namespace NorneTro
 				if (Phrase11[i].Length>LL) LL=Phrase11[i].Length;
 			}			
 			
-			SettingBarParameters[ParamNumber].Length=(LL + Phrase[0].Length)*4;;
+			SettingBarParameters[ParamNumber].Length=(LL + Phrase[0].Length)*4;
 			
 			//設定位置
 			if(ParamNumber>0) SettingBarParameters[ParamNumber].XPosition=SettingBarParameters[ParamNumber-1].XPosition+SettingBarParameters[ParamNumber-1].Length+10;
@@ -935,7 +935,6 @@ namespace NorneTro
 		{
 			Bitmap Bmp1 = new Bitmap(Width, Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
 			System.Drawing.Imaging.BitmapData bmpData1 = Bmp1.LockBits(new Rectangle(0,0,Width, Height), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-			IntPtr P1=bmpData1.Scan0;
 			
 			Marshal.Copy(Screen3, 0, bmpData1.Scan0, bytes);
 			Bmp1.UnlockBits(bmpData1);

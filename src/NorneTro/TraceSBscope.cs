@@ -631,7 +631,6 @@ namespace NorneTro
             // Screen3 fills the bitmap.
             Bitmap bitmap = new Bitmap(Width, Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             System.Drawing.Imaging.BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, Width, Height), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-            IntPtr ptr = bitmapData.Scan0;
             System.Runtime.InteropServices.Marshal.Copy(Screen3, 0, bitmapData.Scan0, bytes);
             bitmap.UnlockBits(bitmapData);
             return bitmap;
