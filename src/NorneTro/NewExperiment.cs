@@ -551,7 +551,7 @@ namespace NorneTro
         private void textBox6_TextChanged(object sender, EventArgs e)
         {
             // The 100000 MSE entries are cleared before ActionPotential_Write is raised.
-            for (int i = 0; i < 100000; i++) DataAq.MSE[i] = 0;
+            for (int i = 0; i < DataAq.MSE.Length; i++) DataAq.MSE[i] = 0;
             DataAq.ActionPotential_Write = 1;
         }
 
@@ -602,7 +602,7 @@ namespace NorneTro
         private void pictureBox12_Click(object sender, EventArgs e)
         {
             DataAq.ActionPotential_Write = 1;
-            for (int i = 0; i < 100000; i++) DataAq.MSE[i] = 0;
+            for (int i = 0; i < DataAq.MSE.Length; i++) DataAq.MSE[i] = 0;
         }
 
         private void SFNBox_TextChanged(object sender, EventArgs e)
@@ -628,7 +628,7 @@ namespace NorneTro
                 {
                     if (PSTHcomboBox.Text == "Protocol 0" + Convert.ToString(i)) { DataAq.PSTHprotocolNumber = i - 1; OK = 0; }
                 }
-                for (i = 10; i <= 40; i++)
+                for (i = 10; i <= DataAcquisition.ProtocolNumbers; i++)
                 {
                     if (PSTHcomboBox.Text == "Protocol " + Convert.ToString(i)) { DataAq.PSTHprotocolNumber = i - 1; OK = 0; }
                 }
@@ -656,7 +656,7 @@ namespace NorneTro
             else
             {
                 // Typed text is matched without a leading zero, as "Protocol 1" to "Protocol 40".
-                for (i = 1; i <= 40; i++)
+                for (i = 1; i <= DataAcquisition.ProtocolNumbers; i++)
                 {
                     if (PSTHcomboBox.Text == "Protocol " + Convert.ToString(i)) { DataAq.PSTHprotocolNumber = i - 1; OK = 0; }
                 }
