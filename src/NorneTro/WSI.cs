@@ -213,7 +213,7 @@ namespace NorneTro
             // The baseline is buf[0..199], taken before the stimulus window begins at St[0].
             double N = St[0];	//	—ÖŒW‚Ìlœ‚Ì”
             double x;
-            double Gokeii = 0, Wagokei = 0, Saa = 0, Hensa, HyoujunHensa, Kyouhensa;
+            double Sum = 0, SumOfSquares = 0, SD = 0, Variance, StandardError, Mean;
 
             // Whole-recording-time spike count is calculated because the distribution of spike shows various tendency even in resting condition depending on preparation.
 
@@ -222,28 +222,28 @@ namespace NorneTro
             for (i = 0; i < N; i++)
             {
                 x = FileBuffer.buf[i];
-                Gokeii = Gokeii + x;
-                Wagokei = Wagokei + x * x;
+                Sum = Sum + x;
+                SumOfSquares = SumOfSquares + x * x;
             }
 
-            Kyouhensa = Gokeii / N;
+            Mean = Sum / N;
             // This is the sample variance, sum(x^2) - sum(x)^2 / N over N - 1. For example, values
-            // 0, 2, 4 give (20 - 12) / 2 = 4, so Saa is 2.
-            Hensa = (Wagokei - (Gokeii * Gokeii) / N) / (N - 1);
-            Saa = Math.Pow(Hensa, .5);
+            // 0, 2, 4 give (20 - 12) / 2 = 4, so SD is 2.
+            Variance = (SumOfSquares - (Sum * Sum) / N) / (N - 1);
+            SD = Math.Pow(Variance, .5);
 
-            HyoujunHensa = Saa / Math.Pow(N, .5);
+            StandardError = SD / Math.Pow(N, .5);
 
             #endregion
             #endregion
 
             // Threshold value is decided by the arthimetic mean plus doubled of the standard deviation.
-            double ret = (Kyouhensa + 2 * Saa);
+            double Threshold = (Mean + 2 * SD);
 
             int flag = 0;
             // Deciding the first spike
             for (i = St[0]; i < St[1] && flag == 0; i++)
-                if ((FileBuffer.buf[i] >= ret && FileBuffer.buf[i + 1] >= ret))
+                if ((FileBuffer.buf[i] >= Threshold && FileBuffer.buf[i + 1] >= Threshold))
                     flag = 1;
 
             // This is the offset from St[0] of the bin after the first pair above threshold,
