@@ -116,12 +116,12 @@ namespace NorneTro
 					// Recomputes the scroll range from the bin size of the newly loaded file.
 					hScrollBar1.Maximum = PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize;
 					PSTHControl1.FileBuffer.BinFrom = 0;
-					TrialToNumericUpDown.Value = (decimal)PSTHControl1.FileBuffer.TrialNumbers;
-					TrialFromNumericUpDown.Value = (decimal)1;
+					TrialToNumericUpDown.Value = PSTHControl1.FileBuffer.TrialNumbers;
+					TrialFromNumericUpDown.Value = 1;
 
 					// The last bin is set to the recording time divided by 1000. For example,
 					// 60000 gives 60. update_inputs then caps it at the real bin count.
-					BinToNumericUpDown.Value = (decimal)(PSTHControl1.FileBuffer.RecoringTime/1000);		
+					BinToNumericUpDown.Value = PSTHControl1.FileBuffer.RecoringTime/1000;		
 					PSTHControl1.OKSave = 1;
 					update_inputs();		
 					analysis();
@@ -136,7 +136,7 @@ namespace NorneTro
 		/// </summary>
 		private void hScrollBar1_MouseCaptureChanged(object sender, System.EventArgs e)
 		{
-			BinFromNumericUpDown.Value = (decimal)hScrollBar1.Value;
+			BinFromNumericUpDown.Value = hScrollBar1.Value;
 			update_inputs();
 			analysis();
 		}
@@ -155,7 +155,7 @@ namespace NorneTro
 			int pretime = (int)Time0NumericUpDown.Value ;
 			int stimtime = (int)Time1NumericUpDown.Value;
 			int inttime = (int)Time2NumericUpDown.Value;
-			int postspantime = (int)(PSTHControl1.FileBuffer.RecoringTime / 1000);
+			int postspantime = PSTHControl1.FileBuffer.RecoringTime / 1000;
 			int cycles;
 			String output , outputSave;
 		
@@ -173,7 +173,7 @@ namespace NorneTro
 			{
 				PSTHControl1.psth(ref PSTHControl1.FileBuffer);	
 				PSTHControl1.DrawPSTH(ref bPSTH,ref PSTHControl1.FileBuffer);
-				PSTHpictureBox.Image = (Image) bPSTH;
+				PSTHpictureBox.Image = bPSTH;
 				PSTHControl1.OKSave = 1;
 				SaveResultbutton.Enabled = true;
 			}
@@ -258,7 +258,7 @@ namespace NorneTro
 			{
 				tmp = PSTHControl1.FileBuffer.RecoringTime;
 				
-				BinSizeUpDown.Value = (decimal)tmp;
+				BinSizeUpDown.Value = tmp;
 			}
 			
 			if(tmp > 0)
@@ -278,7 +278,7 @@ namespace NorneTro
 						PSTHControl1.FileBuffer.BinSize = PSTHControl1.FileBuffer.RecoringTime ;
 					
 					PSTHControl1.FileBuffer.BinTo = PSTHControl1.FileBuffer.RecoringTime/PSTHControl1.FileBuffer.BinSize ;
-					BinToNumericUpDown.Value = (decimal) PSTHControl1.FileBuffer.BinTo;
+					BinToNumericUpDown.Value = PSTHControl1.FileBuffer.BinTo;
 					
 				}
 
@@ -296,7 +296,7 @@ namespace NorneTro
 
 					
 					PSTHControl1.FileBuffer.BinFrom = 0 ;
-					BinFromNumericUpDown.Value = (decimal) PSTHControl1.FileBuffer.BinFrom;
+					BinFromNumericUpDown.Value = PSTHControl1.FileBuffer.BinFrom;
 				}
 				
 				// Keeps the range non-empty. When BinFrom is past BinTo, BinTo is raised to match
@@ -304,7 +304,7 @@ namespace NorneTro
 				if(PSTHControl1.FileBuffer.BinFrom > PSTHControl1.FileBuffer.BinTo)
 				{
 					PSTHControl1.FileBuffer.BinTo = PSTHControl1.FileBuffer.BinFrom;
-					BinToNumericUpDown.Value = (decimal) PSTHControl1.FileBuffer.BinFrom;
+					BinToNumericUpDown.Value = PSTHControl1.FileBuffer.BinFrom;
 				}
 				p = Convert.ToInt32(SpikeChannelCombo.Text);
 				// The channel is stored as a bit mask, not as an index. Channel 1 becomes 1,
@@ -395,7 +395,7 @@ namespace NorneTro
 				PSTHControl1.FileBuffer.Scale = Convert.ToDouble(textBox_scale.Text);
 				PSTHControl1.psth(ref PSTHControl1.FileBuffer);
 				PSTHControl1.DrawPSTH(ref bPSTH,ref PSTHControl1.FileBuffer);
-				PSTHpictureBox.Image = (Image) bPSTH;
+				PSTHpictureBox.Image = bPSTH;
 			}
 
 		}
@@ -923,7 +923,7 @@ namespace NorneTro
 
 		private void hScrollBar1_Scroll(object sender, System.Windows.Forms.ScrollEventArgs e)
 		{
-			BinFromNumericUpDown.Value = (decimal)hScrollBar1.Value;
+			BinFromNumericUpDown.Value = hScrollBar1.Value;
 			update_inputs();
 			analysis();
 		}
@@ -967,7 +967,7 @@ namespace NorneTro
 					hScrollBar1.Maximum = PSTHControl1.FileBuffer.RecoringTime / PSTHControl1.FileBuffer.BinSize;
 					PSTHControl1.FileBuffer.BinFrom = 0;
 
-					BinToNumericUpDown.Value = (decimal)PSTHControl1.FileBuffer.BinTo;
+					BinToNumericUpDown.Value = PSTHControl1.FileBuffer.BinTo;
 
 					TrialFromNumericUpDown.Value = 1;
 					TrialToNumericUpDown.Value =  PSTHControl1.FileBuffer.TrialNumbers;
