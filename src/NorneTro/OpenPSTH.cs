@@ -1225,7 +1225,7 @@ namespace NorneTro
 		/// <summary>
 		/// Shared ValueChanged handler for the bin, trial, span and bin size controls.
 		/// </summary>
-		private void UpdateInputs(object sender, EventArgs e)
+		private void Inputs_ValueChanged(object sender, EventArgs e)
 		{
 			update_inputs();
 			analysis();
@@ -1552,7 +1552,7 @@ namespace NorneTro
             this.BinFromNumericUpDown.Name = "BinFromNumericUpDown";
             this.BinFromNumericUpDown.Size = new System.Drawing.Size(65, 20);
             this.BinFromNumericUpDown.TabIndex = 43;
-            this.BinFromNumericUpDown.ValueChanged += new System.EventHandler(this.UpdateInputs);
+            this.BinFromNumericUpDown.ValueChanged += new System.EventHandler(this.Inputs_ValueChanged);
             // 
             // BinToNumericUpDown
             // 
@@ -1575,7 +1575,7 @@ namespace NorneTro
             0,
             0,
             0});
-            this.BinToNumericUpDown.ValueChanged += new System.EventHandler(this.UpdateInputs);
+            this.BinToNumericUpDown.ValueChanged += new System.EventHandler(this.Inputs_ValueChanged);
             // 
             // label11
             // 
@@ -1783,7 +1783,7 @@ namespace NorneTro
             0,
             0,
             0});
-            this.TrialFromNumericUpDown.ValueChanged += new System.EventHandler(this.UpdateInputs);
+            this.TrialFromNumericUpDown.ValueChanged += new System.EventHandler(this.Inputs_ValueChanged);
             // 
             // label16
             // 
@@ -1816,7 +1816,7 @@ namespace NorneTro
             0,
             0,
             0});
-            this.TrialToNumericUpDown.ValueChanged += new System.EventHandler(this.UpdateInputs);
+            this.TrialToNumericUpDown.ValueChanged += new System.EventHandler(this.Inputs_ValueChanged);
             // 
             // label15
             // 
@@ -1881,7 +1881,7 @@ namespace NorneTro
             0,
             0,
             0});
-            this.SpanNumericUpDown.ValueChanged += new System.EventHandler(this.UpdateInputs);
+            this.SpanNumericUpDown.ValueChanged += new System.EventHandler(this.Inputs_ValueChanged);
             // 
             // label19
             // 
@@ -2027,7 +2027,7 @@ namespace NorneTro
             0,
             0,
             0});
-            this.BinSizeUpDown.ValueChanged += new System.EventHandler(this.UpdateInputs);
+            this.BinSizeUpDown.ValueChanged += new System.EventHandler(this.Inputs_ValueChanged);
             // 
             // PSTH
             // 
