@@ -426,7 +426,7 @@ namespace NorneTro
 			byte tab  = 9;
 			byte cr =13;
 			
-			int eventnum=0;
+			int Refused=0;
 			int i;
 			String AnalysisMode="", preAnalysis = "";
 			
@@ -439,7 +439,7 @@ namespace NorneTro
 				
 				if(ResultFileNametextBox.Text=="")
 				{
-					eventnum = 1;
+					Refused = 1;
 					MessageBox.Show("Please select result file name.");
 				}
 				
@@ -452,9 +452,9 @@ namespace NorneTro
 				
 				// The existing file is read in full to see which mode it belongs to before
 				// anything is appended.
-				if(eventnum == 0 && File.Exists(SaveResultFileName))
+				if(Refused == 0 && File.Exists(SaveResultFileName))
 				{
-					eventnum = 0;
+					Refused = 0;
 					StreamReader sr = new StreamReader(SaveResultFileName);
 					string strbuf = sr.ReadToEnd();
 					// IndexOf == 0 means the file begins with that mode's marker line, which the
@@ -468,30 +468,30 @@ namespace NorneTro
 					if(found1 == 0 && PSTHControl1.PSTHMode!=0)
 					{
 						preAnalysis = "Standard ";
-						eventnum = 1;
+						Refused = 1;
 					}
 					if(found2 == 0 && PSTHControl1.PSTHMode!=1)
 					{
 						preAnalysis = "MultiEvent ";
-						eventnum = 1;
+						Refused = 1;
 					}
 					if(found3 == 0 && PSTHControl1.PSTHMode!=2)
 					{
 						preAnalysis = "Spinal ";
-						eventnum = 1;
+						Refused = 1;
 					}
 					
 					// No marker at the start means the file belongs to another kind of result, so
-					// eventnum 2 blocks the save.
+					// Refused 2 blocks the save.
 					if(found1 != 0 && found2 != 0 && found3 != 0)
-						eventnum = 2;
+						Refused = 2;
 					
-						if(eventnum == 1)
+						if(Refused == 1)
 						{
 							MessageBox.Show( " ''" + saveFileDialog1.FileName + "''" + (char)cr + " is exist as " + preAnalysis + "PSTH Analysis Mode., Please change result file names." );
 							ResultFileNametextBox.Text = "";
 						}
-						if(eventnum == 2)
+						if(Refused == 2)
 						{
 							MessageBox.Show( " ''" + saveFileDialog1.FileName + "''" + (char)cr + " is exist as diffrent Mode., Please change result file names." );
 							ResultFileNametextBox.Text = "";
@@ -507,9 +507,9 @@ namespace NorneTro
 				if(PSTHControl1.PSTHMode == 2)
 					AnalysisMode = Spinaldic;
 
-				// eventnum stays 0 only when a result name is given and any existing file starts
+				// Refused stays 0 only when a result name is given and any existing file starts
 				// with this mode's marker. Only then is anything written.
-				if(eventnum == 0)
+				if(Refused == 0)
 				{
 					// The header (marker line and column titles) is written only when the file is
 					// new. Later saves append one data row each.
@@ -623,7 +623,7 @@ namespace NorneTro
 			byte tab  = 9;
 			byte cr =13;
 			
-			int eventnum=0;
+			int Refused=0;
 			int i;
 			String AnalysisMode;
 
@@ -634,15 +634,15 @@ namespace NorneTro
 
 				if(ResultFileNametextBox.Text=="")
 				{
-					eventnum = 1;
+					Refused = 1;
 					MessageBox.Show("Please select result file name.");
 				}
 
 				String ISIdic = "ISI Analysis Mode, Don't Remove This line.";
 
-				if (eventnum == 0 && File.Exists(SaveResultFileName))
+				if (Refused == 0 && File.Exists(SaveResultFileName))
 				{
-					eventnum = 0;
+					Refused = 0;
 					StreamReader sr = new StreamReader(SaveResultFileName);
 					string strbuf = sr.ReadToEnd();
 					int found3 = strbuf.IndexOf(ISIdic);
@@ -651,9 +651,9 @@ namespace NorneTro
 					// An ISI file must begin with ISIdic, or nothing is written.
 					if(found3 != 0)
 					{
-						eventnum = 1;
+						Refused = 1;
 					}
-					if(eventnum == 1)
+					if(Refused == 1)
 					{
 						MessageBox.Show( " ''" + saveFileDialog1.FileName + "''" + (char)cr + " is exist as diffrent Mode., Please change result file names." );
 						ResultFileNametextBox.Text = "";
@@ -661,7 +661,7 @@ namespace NorneTro
 
 				}
 
-				if(eventnum == 0)
+				if(Refused == 0)
 				{
 
 					AnalysisMode = ISIdic ;
@@ -748,7 +748,7 @@ namespace NorneTro
 			byte tab  = 9;
 			byte cr =13;
 			
-			int eventnum=0;
+			int Refused=0;
 			int i;
 			String preAnalysisMode = "", AnalysisMode = "";
 			
@@ -759,7 +759,7 @@ namespace NorneTro
 
 				if(ResultFileNametextBox.Text=="")
 				{
-					eventnum = 1;
+					Refused = 1;
 					MessageBox.Show("Please select result file name.");
 				}
 
@@ -767,9 +767,9 @@ namespace NorneTro
 				String Multidic = "MultiEvent PSTH Analysis Mode, Don't Remove This line.";
 				String Spinaldic = "Spinal PSTH Analysis Mode, Don't Remove This line.";
 			
-				if(eventnum == 0 && File.Exists(SaveResultFileName))
+				if(Refused == 0 && File.Exists(SaveResultFileName))
 				{
-					eventnum = 0;
+					Refused = 0;
 				
 					StreamReader sr = new StreamReader(SaveResultFileName);
 				
@@ -784,20 +784,20 @@ namespace NorneTro
 					if(found1 == 0 && PSTHControl1.PSTHMode!=0)
 					{
 						preAnalysisMode = "Standard ";
-						eventnum = 1;
+						Refused = 1;
 					}
 					if(found2 == 0  && PSTHControl1.PSTHMode!=1)
 					{
 						preAnalysisMode = "MultiEvent ";
-						eventnum = 1;
+						Refused = 1;
 					}
 					if(found3 == 0 && PSTHControl1.PSTHMode!=2)
 					{
 						preAnalysisMode = "Spinal ";
-						eventnum = 1;
+						Refused = 1;
 					}
 					
-						if(eventnum == 1)
+						if(Refused == 1)
 						{
 							MessageBox.Show( " ''" + saveFileDialog1.FileName + "''" + (char)cr + " is exist as " + preAnalysisMode + "PSTH Analysis Mode., Please change result file names." );
 							ResultFileNametextBox.Text = "";
@@ -812,7 +812,7 @@ namespace NorneTro
 				if(PSTHControl1.PSTHMode == 2)
 					AnalysisMode = Spinaldic;
 
-				if(eventnum == 0)
+				if(Refused == 0)
 				{
 					if(!File.Exists(SaveResultFileName))
 					{
@@ -1099,7 +1099,7 @@ namespace NorneTro
 
 			byte cr =13;
 			
-			int eventnum=0;
+			int Refused=0;
 			
 			// Before a chosen file is accepted, it is checked for a marker from a different mode.
 			// The name is taken only if there is no such conflict.
@@ -1126,27 +1126,27 @@ namespace NorneTro
 					if(found1 == 0 && PSTHControl1.PSTHMode!=0)
 					{
 						preAnalysis = "Standard ";
-						eventnum = 1;
+						Refused = 1;
 					}
 					if(found2 == 0 && PSTHControl1.PSTHMode!=1)
 					{
 						preAnalysis = "MultiEvent ";
-						eventnum = 1;
+						Refused = 1;
 					}
 					if(found3 == 0 && PSTHControl1.PSTHMode!=2)
 					{
 						preAnalysis = "Spinal ";
-						eventnum = 1;
+						Refused = 1;
 					}
 						
-						if(eventnum == 1)
+						if(Refused == 1)
 						{
 							MessageBox.Show( " ''" + saveFileDialog1.FileName + "''" + (char)cr + " is exist as " + preAnalysis + "PSTH Analysis Mode., Please select other result file name." );
 							ResultFileNametextBox.Text = "";
 						}
 				}
 				
-					if(eventnum == 0)
+					if(Refused == 0)
 					{
 						ResultFileNametextBox.Text = saveFileDialog1.FileName;
 						SaveResultFileName = ResultFileNametextBox.Text;
