@@ -756,7 +756,7 @@ namespace NorneTro
         /// <summary>
         /// Writes format version 4: the "SBC " header, type 5, version 4, four patterns of six
         /// UInt32, four routing words, two fixed-current flags, five Stimulator values, four lock
-        /// flags and two rise times. Field order has to match SBC_Ver2file_open.
+        /// flags and two rise times. Field order has to match SBC_Ver4file_open.
         /// </summary>
         private void AdvancedSave()
         {
@@ -977,7 +977,7 @@ namespace NorneTro
         /// format version 3. Slots 12 and 13 are cleared, so trigger outputs are never routed from
         /// simple mode, and the patterns go to slots 14 to 19.
         /// </summary>
-        private void SimpleSave1()
+        private void SimpleSaveVer3()
         {
             mix[20] = selecti1.Checked;
             mix[41] = selecti2.Checked;
@@ -1225,14 +1225,14 @@ namespace NorneTro
 						if ((type == 5) && (ver2 == 3))
 						{
 						    ver = 1;
-						    SBC_Ver1file_open1();
+						    SBC_Ver3file_open();
 						}
 
 
                         if ((type == 5) && (ver2 == 4))
                         {
                             ver = 2;
-                            SBC_Ver2file_open();
+                            SBC_Ver4file_open();
                         }                      
                     }
                     myFile.Close();
@@ -1256,7 +1256,7 @@ namespace NorneTro
         /// Loads format version 4 into Stim and Advancedmix, switches the form to advanced mode and
         /// shows the first output.
         /// </summary>
-        private void SBC_Ver2file_open()
+        private void SBC_Ver4file_open()
         {
             this.Text = Protocolfilename;
 
@@ -1408,7 +1408,7 @@ namespace NorneTro
         /// Loads format version 3, which shares the version 4 layout, and shows it on the
         /// simple-mode tab.
         /// </summary>
-        private void SBC_Ver1file_open1()
+        private void SBC_Ver3file_open()
         {
             this.Text = Protocolfilename;
 
@@ -1462,7 +1462,7 @@ namespace NorneTro
             uint value1 = 0;
             uint dd = 1; 
             int ch;
-            // Same bit unpacking as SBC_Ver2file_open, into the layout that SimpleSave1 packs.
+            // Same bit unpacking as SBC_Ver4file_open, into the layout that SimpleSaveVer3 packs.
             for (ch = 0; ch < 4; ch++)
             {
                 value1 = br.ReadUInt32();

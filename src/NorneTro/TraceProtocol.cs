@@ -920,7 +920,7 @@ namespace NorneTro
         /// always cleared, slots 14..19 hold Pattern1-4 and Digital Input 1-2, and slot 20 holds
         /// the enable box.
         /// </summary>
-        private void SimpleSave1()
+        private void SimpleSaveVer3()
         {
             int i, j, k;
             int TEMP = 0;

@@ -8,7 +8,7 @@ namespace NorneTro.Tests
     {
         /// <summary>
         /// A protocol file laid out as the Protocol window saves it: version 1 (SimpleSave) has
-        /// five routing words, versions 3 and 4 (SimpleSave1, AdvancedSave) four.
+        /// five routing words, versions 3 and 4 (SimpleSaveVer3, AdvancedSave) four.
         /// </summary>
         public static string Protocol(string FileName, uint RecordingTime, uint TrialPeriod, uint TrialNumbers, int Version = 1)
         {
