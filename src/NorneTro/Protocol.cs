@@ -771,8 +771,8 @@ namespace NorneTro
             br.Write('B');
             br.Write('C');
             br.Write(' ');
-            br.Write((int)5);
-            br.Write((int)4);
+            br.Write(5);
+            br.Write(4);
 
             int i,j;
 
@@ -893,8 +893,8 @@ namespace NorneTro
             br.Write('B');
             br.Write('C');
             br.Write(' ');
-            br.Write((int)5);
-            br.Write((int)1);
+            br.Write(5);
+            br.Write(1);
 
             int j;
             for (int num = 0; num < 4; num++)
@@ -1031,8 +1031,8 @@ namespace NorneTro
             br.Write('B');
             br.Write('C');
             br.Write(' ');
-            br.Write((int)5);
-            br.Write((int)3);
+            br.Write(5);
+            br.Write(3);
 
             int i,j;
             for (int num = 0; num < 4; num++)
@@ -1314,7 +1314,6 @@ namespace NorneTro
 
             uint value1 = 0;
             uint dd = 1;
-            uint AdvancedGI = 0;
             int ch;
             // Unpacks each routing word: bit n set means slot n of this output is set.
             for (ch = 0; ch < 4; ch++)
@@ -1331,8 +1330,6 @@ namespace NorneTro
                             Advancedmix[ch * 21 + j * 6 + i] = true;
                         else
                             Advancedmix[ch * 21 + j * 6 + i] = false;
-
-                        AdvancedGI++;
                     }
                 }
                 for (i = 0; i < 8; i++)
@@ -1458,7 +1455,6 @@ namespace NorneTro
                 }
             }
 
-            int AdvancedGI = 0;
             uint value1 = 0;
             uint dd = 1; 
             int ch;
@@ -1477,8 +1473,6 @@ namespace NorneTro
                             mix[ch * 21 + j * 6 + i] = true;
                         else
                             mix[ch * 21 + j * 6 + i] = false;
-
-                        AdvancedGI++;
                     }
                 }
                 for (i = 0; i < 8; i++)
