@@ -164,8 +164,8 @@ namespace NorneTro
             Graphics ZBmpImage = Graphics.FromImage(BmpImage);
 
             UInt32 scale = 1 + (Ch1_T1 + Ch1_N1 * Ch1_T3) / 900;
-            UInt32 from1 = Ch1_T1 / scale;
-            UInt32 t2 = Ch1_T2 / scale;
+            UInt32 T1c = Ch1_T1 / scale;
+            UInt32 T2c = Ch1_T2 / scale;
             UInt32 T3c = Ch1_T3 / scale;
             UInt32 N1c = Ch1_N1 / scale;
 
@@ -173,10 +173,10 @@ namespace NorneTro
 
             for (UInt32 i = 0; i < Ch1_N1; ++i)
             {
-                ZBmpImage.DrawLine(new Pen(Color.Red), from1 + i * T3c, 5, from1 + i * T3c, 55);
-                ZBmpImage.DrawLine(new Pen(Color.Red), from1 + i * T3c, 5, from1 + t2 + i * T3c, 5);
-                ZBmpImage.DrawLine(new Pen(Color.Red), from1 + t2 + i * T3c, 5, from1 + t2 + i * T3c, 55);
-                ZBmpImage.DrawLine(new Pen(Color.Red), from1 + t2 + i * T3c, 55, from1 + T3c + i * T3c, 55);
+                ZBmpImage.DrawLine(new Pen(Color.Red), T1c + i * T3c, 5, T1c + i * T3c, 55);
+                ZBmpImage.DrawLine(new Pen(Color.Red), T1c + i * T3c, 5, T1c + T2c + i * T3c, 5);
+                ZBmpImage.DrawLine(new Pen(Color.Red), T1c + T2c + i * T3c, 5, T1c + T2c + i * T3c, 55);
+                ZBmpImage.DrawLine(new Pen(Color.Red), T1c + T2c + i * T3c, 55, T1c + T3c + i * T3c, 55);
             }
 
             pictureBox1.Image = BmpImage;
@@ -380,8 +380,7 @@ namespace NorneTro
         /// </summary>
         void select()
         {
-            bool f = selectd3.Checked;
-            if (f == !true)
+            if (!selectd3.Checked)
             {
                 ds31.Enabled = false;
                 ds32.Enabled = false;
@@ -399,8 +398,7 @@ namespace NorneTro
                 ddi31.Enabled = true;
                 ddi32.Enabled = true;
             }
-            f = selectd4.Checked;
-            if (f == !true)
+            if (!selectd4.Checked)
             {
                 ds41.Enabled = false;
                 ds42.Enabled = false;
@@ -418,8 +416,7 @@ namespace NorneTro
                 ddi41.Enabled = true;
                 ddi42.Enabled = true;
             }
-            f = selecti1.Checked;
-            if (f == !true)
+            if (!selecti1.Checked)
             {
                 is11.Enabled = false;
                 is12.Enabled = false;
@@ -443,8 +440,7 @@ namespace NorneTro
                     Current1.Enabled = true;
                 else Current1.Enabled = false;
             }
-            f = selecti2.Checked;
-            if (f == !true)
+            if (!selecti2.Checked)
             {
                 is21.Enabled = false;
                 is22.Enabled = false;
@@ -748,8 +744,8 @@ namespace NorneTro
             Stimulator[0] = (UInt32)RecordingTimeNumericUpDown.Value;
             Stimulator[1] = (UInt32)TrialPeriodNumericUpDown.Value;
             Stimulator[2] = (UInt32)TrialNumbersNumericUpDown.Value;
-            Stimulator[3] = (UInt32)AdvancedCurrentValue[0];
-            Stimulator[4] = (UInt32)AdvancedCurrentValue[1];
+            Stimulator[3] = AdvancedCurrentValue[0];
+            Stimulator[4] = AdvancedCurrentValue[1];
             for (i = 0; i < 5; i++)
                 binaryWriter.Write(Stimulator[i]);
 
@@ -1141,8 +1137,8 @@ namespace NorneTro
                     }
                     if (str == "SBC ")
                     {
-                        int magic = (int)binaryReader.ReadInt32();
-                        int ver = (int)binaryReader.ReadInt32();
+                        int magic = binaryReader.ReadInt32();
+                        int ver = binaryReader.ReadInt32();
                         if (magic == 5 && ver == 3)
                         {
                             fileVer = 1;
@@ -1186,8 +1182,8 @@ namespace NorneTro
             Char c2 = binaryReader.ReadChar();
             Char c3 = binaryReader.ReadChar();
             Char c4 = binaryReader.ReadChar();
-            int l1 = (int)binaryReader.ReadInt32();
-            int l2 = (int)binaryReader.ReadInt32();
+            int FileType = binaryReader.ReadInt32();
+            int FileVersion = binaryReader.ReadInt32();
             for (i = 0; i < 4; ++i)
             {
                 Stim[i].T1 = binaryReader.ReadUInt32();
@@ -1241,7 +1237,7 @@ namespace NorneTro
             // Files whose header is 5,1 carry no mixer-mode word, so both mixers default to OR and
             // no word is read. Every other file reads one word, with bit 0 for Stimulator1 and bit
             // 1 for Out3. A value outside 0..3 leaves the radio buttons unchanged.
-            if (l1 == 5 && l2 == 1)
+            if (FileType == 5 && FileVersion == 1)
             {
                 Mixer1radio1.Checked = true;
                 Mixer1radio2.Checked = false;
@@ -1331,7 +1327,7 @@ namespace NorneTro
 
             for (i = 0; i < 5; i++)
             {
-                Stimulator[i] = (UInt32)binaryReader.ReadUInt32();
+                Stimulator[i] = binaryReader.ReadUInt32();
             }
             // These controls accept only values up to their Maximum. Currents are limited to 4095,
             // and a larger stored value throws inside the open handler's try.
@@ -1352,8 +1348,8 @@ namespace NorneTro
                 t4N2_lock.Checked = Stim[ActiveChannel].key;
             }
 
-            RiseTime1 = (UInt32)binaryReader.ReadUInt32();
-            RiseTime2 = (UInt32)binaryReader.ReadUInt32();
+            RiseTime1 = binaryReader.ReadUInt32();
+            RiseTime2 = binaryReader.ReadUInt32();
             // The flag is set again because the rise-time boxes fire ValueChanged. ActiveChannel
             // is then reset to 0 to match the pattern 1 values shown above.
             ActiveChannelChanged = 1;
