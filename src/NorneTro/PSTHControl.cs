@@ -244,7 +244,7 @@ namespace NorneTro
 
                 r = new BinaryReader(fs);
                 w = new BinaryWriter(fs);
-                v = (int)r.ReadByte();
+                v = r.ReadByte();
                 Int32 p0 = r.ReadInt32();
                 Int32 p1 = r.ReadInt32();
                 int FilePosition = 0;
@@ -416,7 +416,7 @@ namespace NorneTro
         {
             // The value is truncated, not rounded, to the given number of decimal places. 3.14159
             // with 2 digits gives 3.14, and −1.239 gives −1.23.
-            double p = (double)Math.Pow(10, digit);
+            double p = Math.Pow(10, digit);
             double no = n * p;
             int no1 = (int)no;
             no = (double)(no1 / p);
@@ -431,9 +431,9 @@ namespace NorneTro
         public void psth(ref SpikeFileBuffer FileBuffer)
         {
             int j, i;
-            int RecoringTime = (int)FileBuffer.RecoringTime;
-            int BinSizeT = (int)FileBuffer.BinSize;
-            int PSTHLength = (int)FileBuffer.RecoringTime;
+            int RecoringTime = FileBuffer.RecoringTime;
+            int BinSizeT = FileBuffer.BinSize;
+            int PSTHLength = FileBuffer.RecoringTime;
 
             Array.Resize<int>(ref FileBuffer.PSTH, PSTHLength + 1);
 
@@ -489,7 +489,7 @@ namespace NorneTro
                 for (int p = 0; p < ay * 10; p = p + ay)
                 {
                     g.DrawLine(new Pen(Color.Black), 49, ay - p / 10 + 1 - 20, 1000, ay - p / 10 + 1 - 20);
-                    double P0 = (double)p * 0.1 / (double)FileBuffer.Scale;
+                    double P0 = p * 0.1 / FileBuffer.Scale;
                      g.DrawString(ConverToString(P0, 2), new System.Drawing.Font("Microsoft Sans Serif", (float)10), 
                          new System.Drawing.SolidBrush(Color.FromArgb(0, 0, 0)), 5, (float)ay - p / 10 - 30);
                 }
@@ -520,7 +520,7 @@ namespace NorneTro
                 for (int p = 0; p < ay * 10; p = p + ay)
                 {
                     if (p == 0) g.DrawLine(new Pen(Color.Black), 49, ay - p / 10 + 1-20, 1000, ay - p / 10 + 1-20);
-                    double P0 = (double)p * 0.1 / (double)FileBuffer.Scale;
+                    double P0 = p * 0.1 / FileBuffer.Scale;
                      g.DrawString(ConverToString(P0, 2), new System.Drawing.Font("Microsoft Sans Serif", (float)10), 
                          new System.Drawing.SolidBrush(Color.FromArgb(0, 0, 0)), 5, (float)ay - p / 10 - 30);
                 }
@@ -559,7 +559,7 @@ namespace NorneTro
             cTable[9] = Color.FromArgb(128, 0, 0);
             cTable[10] = Color.FromArgb(0, 0, 0);
             Color ECol = cTable[0];
-            int RecoringTime = (int)FileBuffer.RecoringTime;
+            int RecoringTime = FileBuffer.RecoringTime;
             int TimeFrom = Timefrom * 1000;
             int TimeTo = this.TimeTo * 1000;
             // The end time is replaced by the full recording time, so only TimeFrom from the
@@ -641,7 +641,7 @@ namespace NorneTro
                 ya = Height - 20;
                 for (y = 0; y < FreqTo - FreqFrom + 1; y++)
                 {
-                    ry2 = (int)Math.Abs((double)FileBuffer.SpectoPSTHPower[x][y + FreqFrom] / (double)rat);                    ry3 = ry2 / 40;
+                    ry2 = (int)Math.Abs(FileBuffer.SpectoPSTHPower[x][y + FreqFrom] / rat);                    ry3 = ry2 / 40;
                     ECol = cTable[Math.Min(ry3, 10)];
                     PS[y * x] = ry3;
                     if (ry3 > 10)
@@ -660,10 +660,10 @@ namespace NorneTro
             int i, j, k;
             int Height = b.Height;
             int Width = b.Width;
-            int RecoringTime = (int)FileBuffer.RecoringTime;
+            int RecoringTime = FileBuffer.RecoringTime;
 
-            int BinSizeT = (int)FileBuffer.BinSize;
-            int PSTHLength = (int)FileBuffer.RecoringTime;
+            int BinSizeT = FileBuffer.BinSize;
+            int PSTHLength = FileBuffer.RecoringTime;
             // There is one frequency histogram per trial. Each holds up to 500 firing-rate slots,
             // of which 0..400 are cleared and used.
             Array.Resize<int[]>(ref FileBuffer.frequencyPower, FileBuffer.TrialNumbers);
@@ -803,10 +803,10 @@ namespace NorneTro
             if (FileBuffer.SimplePSTH == 1) Hanigi = Color.Black;
             // The curve is drawn as connected segments from each frequency to the next. Retu
             // carries the previous point's height.
-            int Retu = (int)((double)rec[RelaFrom] / (double)rat), Retu2;
+            int Retu = (int)(rec[RelaFrom] / rat), Retu2;
             for (i = 0; i < RelaTo - RelaFrom; i++)
             {
-                Retu2 = (int)((double)rec[i + 1 + RelaFrom] / (double)rat);
+                Retu2 = (int)(rec[i + 1 + RelaFrom] / rat);
                 int ya = Height - 20 + 3 - Retu2;
                 g.DrawLine(new Pen(Hanigi), 29 + 2 + (int)(i * rat6), Height - 20 + 3 - Retu, 29 + 2 + (int)(i * rat6), Height - 20 + 3 - Retu + 1);
                 g.DrawLine(new Pen(Hanigi), 29 + 2 + (int)(i * rat6), Height - 20 + 3 - Retu, 29 + 2 + (int)((i + 1) * rat6), Height - 20 + 3 - Retu2);
@@ -822,10 +822,10 @@ namespace NorneTro
             int i, j;
             int height = b.Height;
             int Width = b.Width;
-            int RecoringTime = (int)FileBuffer.RecoringTime;
+            int RecoringTime = FileBuffer.RecoringTime;
 
-            int BinSizeT = (int)FileBuffer.BinSize;
-            int PSTHLength = (int)FileBuffer.RecoringTime;
+            int BinSizeT = FileBuffer.BinSize;
+            int PSTHLength = FileBuffer.RecoringTime;
             Array.Resize<int>(ref FileBuffer.ISI, 5000);
             for (i = 0; i < 5000; i++) FileBuffer.ISI[i] = 0;
             Graphics g = Graphics.FromImage(b);
@@ -896,7 +896,7 @@ namespace NorneTro
             b1 = 1;
             for (j = 0; j <= 25; j++)
             {
-                c = (int)height - 34 - j * c0;
+                c = height - 34 - j * c0;
                 b1 = (int)((j + 1) * c0 * rat);
                 g.DrawString(Convert.ToString(b1), new System.Drawing.Font("Microsoft Sans Serif", (float)8), 
                     new System.Drawing.SolidBrush(Color.Black), (float)2, (float)c - 3);
@@ -937,8 +937,8 @@ namespace NorneTro
             height = b.Height - 5;
             width = b.Width - 5 ;
             width = 90;
-            g.DrawLine(new Pen(Color.FromArgb(60,60,60)), (int)width, (int)height, (int)width + 50, (int)height);
-            g.DrawLine(new Pen(Color.FromArgb(60,60,60)), (int)width, (int)height, (int)width , (int)10);
+            g.DrawLine(new Pen(Color.FromArgb(60,60,60)), width, height, width + 50, height);
+            g.DrawLine(new Pen(Color.FromArgb(60,60,60)), width, height, width , 10);
 
         }
         public void StandardAnalysis(ref SpikeFileBuffer FileBuffer)
@@ -1034,7 +1034,7 @@ namespace NorneTro
                     // Because the for-increment runs before the loop exits, r2 is one past the bin
                     // that crossed the threshold. The latency is therefore (crossing bin + 1) −
                     // span.
-                    FileBuffer.Latency = (double)(r2) - SpikeActivityS;
+                    FileBuffer.Latency = r2 - SpikeActivityS;
                     p = 1;
                 }
                 Hont = 0;
@@ -1048,7 +1048,7 @@ namespace NorneTro
                 }
                 if (Hont == 1)
                 {
-                    FileBuffer.Latency = (double)(r2) - SpikeActivityS;
+                    FileBuffer.Latency = r2 - SpikeActivityS;
                     p = 1;
                 }
             }
