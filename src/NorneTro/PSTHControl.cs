@@ -568,24 +568,24 @@ namespace NorneTro
             int TimeTotal = TimeTo - TimeFrom;
             // One column per whole minute of recording, at one sample per millisecond. A remainder
             // shorter than a minute is dropped.
-            int Nengta = TimeTotal / 60000;
+            int Minutes = TimeTotal / 60000;
             int StepTime = 1000;
-            int NengtaSec = TimeTotal / 1000;
-            if (NengtaSec == 0)
+            int Seconds = TimeTotal / 1000;
+            if (Seconds == 0)
             {
-                NengtaSec = 1;
+                Seconds = 1;
                 StepTime = TimeTotal;
             }
             int BinSize = FileBuffer.RecoringTime;
-            Array.Resize<int[]>(ref FileBuffer.SpectoPSTHPower, Nengta + 1);
-            for (j = 0; j < Nengta + 1; j++)
+            Array.Resize<int[]>(ref FileBuffer.SpectoPSTHPower, Minutes + 1);
+            for (j = 0; j < Minutes + 1; j++)
             {
                 Array.Resize<int>(ref FileBuffer.SpectoPSTHPower[j], 400);
                 for (i = 0; i < 400; i++) FileBuffer.SpectoPSTHPower[j][i] = 0;
             }
 
             int SpikeInChannelNumber = 0, From = 0, To = 0;
-            for (i = 0; i < Nengta; i++)
+            for (i = 0; i < Minutes; i++)
             {
                 for (j = 0; j < 60; j++)
                 {
@@ -618,7 +618,7 @@ namespace NorneTro
             g.DrawLine(new Pen(Color.Black), 29, 5, 29, Height - 20);
             int x, y = 0;
             int maxZ = 0;
-            for (x = 0; x < Nengta; x++)
+            for (x = 0; x < Minutes; x++)
             {
                 for (y = 0; y < FreqTo - FreqFrom + 1; y++)
                 {
@@ -632,11 +632,11 @@ namespace NorneTro
             rat = (double)maxZ / (double)(Height-30);
             if (rat == 0) rat = 1;
             int ya = Height - 20;
-            int SpikeN = Nengta * (FreqTo - FreqFrom + 1);
+            int SpikeN = Minutes * (FreqTo - FreqFrom + 1);
             int[] PS = new int[SpikeN];
             int u = 0;
             int ry2,ry3 ;
-            for (x = 0; x < Nengta; x++)
+            for (x = 0; x < Minutes; x++)
             {
                 ya = Height - 20;
                 for (y = 0; y < FreqTo - FreqFrom + 1; y++)
@@ -676,20 +676,20 @@ namespace NorneTro
             int TimeFrom = Timefrom * 1000;
             int TimeTo = this.TimeTo * 1000;
             int TimeTotal = TimeTo - TimeFrom;
-            int NengtaSec = TimeTotal / 1000;
+            int Seconds = TimeTotal / 1000;
             int StepTime = 1000;
             // If the selected window is shorter than one second, a single slice spanning the whole
             // window is used instead.
-            if (NengtaSec == 0)
+            if (Seconds == 0)
             {
-                NengtaSec = 1;
+                Seconds = 1;
                 StepTime = TimeTotal;
             }
             int SpikeInChannelNumber;
             int m;
             for (i = FileBuffer.TrialFrom; i <= FileBuffer.TrialTo ; i++)
             {
-                for (j = 0; j < NengtaSec; j++)
+                for (j = 0; j < Seconds; j++)
                 {
                     SpikeInChannelNumber = 0;
                     for (m = TimeFrom; m < StepTime + TimeFrom; m++)
@@ -799,18 +799,18 @@ namespace NorneTro
                 new System.Drawing.SolidBrush(Color.Black), (float)(31), (float)mark);
             int RelaXTop = 0;
             int RelaXBottom = 0;
-            Color Hanigi = Color.Red;
-            if (FileBuffer.SimplePSTH == 1) Hanigi = Color.Black;
-            // The curve is drawn as connected segments from each frequency to the next. Retu
+            Color CurveColor = Color.Red;
+            if (FileBuffer.SimplePSTH == 1) CurveColor = Color.Black;
+            // The curve is drawn as connected segments from each frequency to the next. Previous
             // carries the previous point's height.
-            int Retu = (int)(rec[RelaFrom] / rat), Retu2;
+            int Previous = (int)(rec[RelaFrom] / rat), Next;
             for (i = 0; i < RelaTo - RelaFrom; i++)
             {
-                Retu2 = (int)(rec[i + 1 + RelaFrom] / rat);
-                int ya = Height - 20 + 3 - Retu2;
-                g.DrawLine(new Pen(Hanigi), 29 + 2 + (int)(i * rat6), Height - 20 + 3 - Retu, 29 + 2 + (int)(i * rat6), Height - 20 + 3 - Retu + 1);
-                g.DrawLine(new Pen(Hanigi), 29 + 2 + (int)(i * rat6), Height - 20 + 3 - Retu, 29 + 2 + (int)((i + 1) * rat6), Height - 20 + 3 - Retu2);
-                Retu = Retu2;
+                Next = (int)(rec[i + 1 + RelaFrom] / rat);
+                int ya = Height - 20 + 3 - Next;
+                g.DrawLine(new Pen(CurveColor), 29 + 2 + (int)(i * rat6), Height - 20 + 3 - Previous, 29 + 2 + (int)(i * rat6), Height - 20 + 3 - Previous + 1);
+                g.DrawLine(new Pen(CurveColor), 29 + 2 + (int)(i * rat6), Height - 20 + 3 - Previous, 29 + 2 + (int)((i + 1) * rat6), Height - 20 + 3 - Next);
+                Previous = Next;
             }
         }
 
@@ -838,7 +838,7 @@ namespace NorneTro
             long TimeTotal = TimeTo - TimeFrom;
             int StepTime = 1000;
             //////////////////////////////////////////////////////////////////////// 計算 ////////////////////////////////////////////////////////////////
-            long last = 0, abc = 0;
+            long last = 0, Interval = 0;
             long m;
             for (i = FileBuffer.TrialFrom; i <= FileBuffer.TrialTo ; i++)//試行單位
             {
@@ -846,11 +846,11 @@ namespace NorneTro
                 {
                     if ((FileBuffer.CurrentChannelNumber & FileBuffer.Data[i][m]) > 0)
                     {                                                                                               //  Spikeあり
-                        abc = m - last;                                                                             //  abc：spike間隔 
+                        Interval = m - last;                                                                             //  Interval：spike間隔 
                         // last is not reset between trials. The first spike of a trial is measured
                         // from the last spike of the previous trial, or from 0 at the start.
                         last = m;
-                        if (abc >= 0 && abc < 5000) FileBuffer.ISI[(int)abc]++;
+                        if (Interval >= 0 && Interval < 5000) FileBuffer.ISI[(int)Interval]++;
                     }
                 }
             }
@@ -908,18 +908,18 @@ namespace NorneTro
             // A zero-width range is widened to 10 so the curve loop draws at least something. This
             // happens after the axes are drawn with the original range.
             if (ISITo - ISIFrom == 0) ISITo = ISIFrom + 10;
-            Color Hanigi = Color.Red;
-            if (FileBuffer.SimplePSTH == 1) Hanigi = Color.Black;
-            int Retu = (int)(FileBuffer.ISI[ISIFrom] / rat), Retu2;
+            Color CurveColor = Color.Red;
+            if (FileBuffer.SimplePSTH == 1) CurveColor = Color.Black;
+            int Previous = (int)(FileBuffer.ISI[ISIFrom] / rat), Next;
             for (i = 0 ; i < ISITo - ISIFrom ; i++)
             {
                 // Each segment joins interval i to interval i+1, so ISITo must be below 4999 to
                 // stay inside the ISI array.
-                Retu2 = (int)(FileBuffer.ISI[i + 1 + ISIFrom] / rat);
-                int yb = height - 20 + 3 - Retu2;
-                g.DrawLine(new Pen(Hanigi), 29 + (int)(i * ssh), height - 17 - Retu, 29 + (int)(i * ssh), height - 17 - Retu + 1);
-                g.DrawLine(new Pen(Hanigi), 29 + (int)(i * ssh), height - 17 - Retu, 29 + (int)((i + 1) * ssh), height - 17 - Retu2);
-                Retu = Retu2;
+                Next = (int)(FileBuffer.ISI[i + 1 + ISIFrom] / rat);
+                int yb = height - 20 + 3 - Next;
+                g.DrawLine(new Pen(CurveColor), 29 + (int)(i * ssh), height - 17 - Previous, 29 + (int)(i * ssh), height - 17 - Previous + 1);
+                g.DrawLine(new Pen(CurveColor), 29 + (int)(i * ssh), height - 17 - Previous, 29 + (int)((i + 1) * ssh), height - 17 - Next);
+                Previous = Next;
             }
 
         }
@@ -1019,17 +1019,17 @@ namespace NorneTro
             // TrialFrom..TrialTo range.
             FileBuffer.SpikeBin = sub / FileBuffer.TrialNumbers;
             int p = 0;
-            int Hont = 0;
+            int Found = 0;
             if (FileBuffer.Dirction == 0)
             {
                 int r2;
                 // The search starts right after the baseline span. Latency is measured in bins
                 // from that point.
-                for (r2 = SpikeActivityS; r2 <= FileBuffer.BinTo && Hont == 0; r2++)
+                for (r2 = SpikeActivityS; r2 <= FileBuffer.BinTo && Found == 0; r2++)
                 {
-                    if (FileBuffer.PSTH[r2] > FileBuffer.Threshold) Hont = 1;
+                    if (FileBuffer.PSTH[r2] > FileBuffer.Threshold) Found = 1;
                 }
-                if (Hont == 1)
+                if (Found == 1)
                 {
                     // Because the for-increment runs before the loop exits, r2 is one past the bin
                     // that crossed the threshold. The latency is therefore (crossing bin + 1) −
@@ -1037,16 +1037,16 @@ namespace NorneTro
                     FileBuffer.Latency = r2 - SpikeActivityS;
                     p = 1;
                 }
-                Hont = 0;
+                Found = 0;
             }
             else
             {
                 int r2;
-                for (r2 = SpikeActivityS; r2 < FileBuffer.BinTo && Hont == 0; r2++)
+                for (r2 = SpikeActivityS; r2 < FileBuffer.BinTo && Found == 0; r2++)
                 {
-                    if (FileBuffer.PSTH[r2] < FileBuffer.Threshold) Hont = 1;
+                    if (FileBuffer.PSTH[r2] < FileBuffer.Threshold) Found = 1;
                 }
-                if (Hont == 1)
+                if (Found == 1)
                 {
                     FileBuffer.Latency = r2 - SpikeActivityS;
                     p = 1;
@@ -1137,21 +1137,21 @@ namespace NorneTro
             // The threshold is the pre-stimulus mean plus two sample standard deviations of the
             // summed train.
             double Th = hS2 + 2 * hVar;
-            int Hont = 0;
+            int Found = 0;
             ////////////////////////////////////////////////////////////////////////////// Elec Stim Latency
 
-            for (i = Hikaku[0]; i < Hikaku[1] && Hont == 0; i++)
+            for (i = Hikaku[0]; i < Hikaku[1] && Found == 0; i++)
             {
                 // A spike is accepted as the response onset only when two consecutive samples both
                 // reach the threshold, so a single noisy sample does not count. If the loop ends
                 // without a match, the latency is reported as 0.
-                if (FileBuffer.buf[i] >= Th && FileBuffer.buf[i + 1] >= Th) Hont = 1;
+                if (FileBuffer.buf[i] >= Th && FileBuffer.buf[i + 1] >= Th) Found = 1;
             }
             // After the loop, i has already moved one past the matching sample, so the latency
             // equals (matching index + 1) minus T0.
-            if (Hont == 1) FileBuffer.ElecStimLatency = i - Hikaku[0];
+            if (Found == 1) FileBuffer.ElecStimLatency = i - Hikaku[0];
             else FileBuffer.ElecStimLatency = 0;
-            Hont = 0;
+            Found = 0;
             // The input count comes from trial 0 only, over T0+90 to T0+800. It is the baseline
             // that every trial is compared against in the wind-up value.
             int InputSpikeCount = CountSpikes(FileBuffer.CurrentChannelNumber, 0, Hikaku[0] + 90, Hikaku[0] + 800);
@@ -1242,14 +1242,14 @@ namespace NorneTro
             // zero.
             if (Hikaku[2] == 0) Hikaku[2] = 1;
 
-            int nathCandidateHanni;
+            int Events;
             // Example: 1000 bins, T0 = 100 and T2 = 150 give (1000 − 100)/150 = 6 events. A
             // partial last period is dropped.
-            nathCandidateHanni = (Hikaku[3] - Hikaku[0]) / Hikaku[2];
-            Array.Resize<int>(ref FileBuffer.SingleTrialSpikeCounts, nathCandidateHanni);
-            for (i = 0; i < nathCandidateHanni; i++) FileBuffer.SingleTrialSpikeCounts[i] = 0;
+            Events = (Hikaku[3] - Hikaku[0]) / Hikaku[2];
+            Array.Resize<int>(ref FileBuffer.SingleTrialSpikeCounts, Events);
+            for (i = 0; i < Events; i++) FileBuffer.SingleTrialSpikeCounts[i] = 0;
             int acct = 0;
-            for (i = 0; i < nathCandidateHanni; i++)
+            for (i = 0; i < Events; i++)
             {
                 for (j = 0; j < Hikaku[1]; j++)
                 {
@@ -1266,17 +1266,17 @@ namespace NorneTro
             TakeResult(ref y, FileBuffer.RecoringTime, 1, "  \r\n    Recording Time(ms): ", "Recording Time(ms)", 0);                               
             TakeResult(ref y, FileBuffer.TrialNumbers, 1, "  \r\n    Trial Numbers: ", "Trial Numbers", 0);                                           
             TakeResult(ref y, 0, 0, "\r\nMultiEvent PSTH Analysis: \r\n Spike Count ", "", 0);
-            string pppp;
-            pppp = "" ;
+            string SaveText;
+            SaveText = "" ;
             for (i = 0; i < FileBuffer.SingleTrialSpikeCounts.Length; i++)
             {
 
-                pppp = "N" + Convert.ToString(i + 1);
+                SaveText = "N" + Convert.ToString(i + 1);
                 // The first value gets no separator and the rest are prefixed with a comma, so
                 // shown values form one comma-separated line.
-                if (i == 0) TakeResult(ref y, FileBuffer.SingleTrialSpikeCounts[i], 1, "", pppp, 1); else
+                if (i == 0) TakeResult(ref y, FileBuffer.SingleTrialSpikeCounts[i], 1, "", SaveText, 1); else
                 {
-                    TakeResult(ref y, FileBuffer.SingleTrialSpikeCounts[i], 1, ",", pppp, 1);
+                    TakeResult(ref y, FileBuffer.SingleTrialSpikeCounts[i], 1, ",", SaveText, 1);
                 }
             }
             PSTHResultNumbers = y;
