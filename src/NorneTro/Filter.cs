@@ -34,36 +34,34 @@ namespace NorneTro
         /// </summary>
         public Filter(double Baseline)
         {
-            int b;
             // Only Setting[0] is prepared, with ten history slots, which the notch filters need
             // (up to index 8). npoles stays 0 here, so OnLineFilter returns its input unchanged.
             for (int i = 0; i < 1; i++)
             {
                 Array.Resize(ref Setting[i].p, 10);
                 Array.Resize(ref Setting[i].q, 10);
-                b = i;
                 // History starts at Baseline rather than zero, so the first outputs begin from the
                 // signal's resting level.
-                Setting[b].p[0] = Baseline;
-                Setting[b].p[1] = Baseline;
-                Setting[b].p[2] = Baseline;
-                Setting[b].p[3] = Baseline;
-                Setting[b].p[4] = Baseline;
-                Setting[b].p[5] = Baseline;
-                Setting[b].p[6] = Baseline;
-                Setting[b].p[7] = Baseline;
-                Setting[b].p[8] = Baseline;
-                Setting[b].p[9] = Baseline;
-                Setting[b].q[0] = Baseline;
-                Setting[b].q[1] = Baseline;
-                Setting[b].q[2] = Baseline;
-                Setting[b].q[3] = Baseline;
-                Setting[b].q[4] = Baseline;
-                Setting[b].q[5] = Baseline;
-                Setting[b].q[6] = Baseline;
-                Setting[b].q[7] = Baseline;
-                Setting[b].q[8] = Baseline;
-                Setting[b].q[9] = Baseline;
+                Setting[i].p[0] = Baseline;
+                Setting[i].p[1] = Baseline;
+                Setting[i].p[2] = Baseline;
+                Setting[i].p[3] = Baseline;
+                Setting[i].p[4] = Baseline;
+                Setting[i].p[5] = Baseline;
+                Setting[i].p[6] = Baseline;
+                Setting[i].p[7] = Baseline;
+                Setting[i].p[8] = Baseline;
+                Setting[i].p[9] = Baseline;
+                Setting[i].q[0] = Baseline;
+                Setting[i].q[1] = Baseline;
+                Setting[i].q[2] = Baseline;
+                Setting[i].q[3] = Baseline;
+                Setting[i].q[4] = Baseline;
+                Setting[i].q[5] = Baseline;
+                Setting[i].q[6] = Baseline;
+                Setting[i].q[7] = Baseline;
+                Setting[i].q[8] = Baseline;
+                Setting[i].q[9] = Baseline;
             }
         }
 
@@ -74,7 +72,6 @@ namespace NorneTro
         /// </summary>
         public Filter(double f3db, int PoleNumbers, string FilterMode, double Baseline)
         {
-            int b;
 
             npoles = PoleNumbers;
 
@@ -90,44 +87,43 @@ namespace NorneTro
             {
                 Array.Resize(ref Setting[i].p, 4);
                 Array.Resize(ref Setting[i].q, 4);
-                b = i;
                 if (Mode == 0)
                 {
-                    Setting[b].r = 2 * Math.Tan(Math.PI * Math.Abs(f3db));
+                    Setting[i].r = 2 * Math.Tan(Math.PI * Math.Abs(f3db));
                     // Butterworth angle per pole pair, e.g. 4 poles give π/8 and 3π/8.
-                    Setting[b].theta = Math.PI * (2 * b + 1) / (2 * npoles);
-                    Setting[b].scale = 4 + 4 * Setting[i].r * Math.Sin(Setting[i].theta) + Setting[i].r * Setting[i].r;
+                    Setting[i].theta = Math.PI * (2 * i + 1) / (2 * npoles);
+                    Setting[i].scale = 4 + 4 * Setting[i].r * Math.Sin(Setting[i].theta) + Setting[i].r * Setting[i].r;
                     // Example: f3db 0.1 with 2 poles gives r ≈ 0.6498, scale ≈ 6.260, a ≈ 0.0674,
                     // b1 ≈ -1.143 and b2 ≈ 0.4128. Here 4a ≈ 1 + b1 + b2, so the DC gain is one.
-                    Setting[b].a = Setting[i].r * Setting[i].r / Setting[i].scale;
-                    Setting[b].b1 = (2 * Setting[i].r * Setting[i].r - 8) / Setting[i].scale;
-                    Setting[b].b2 = (4 - 4 * Setting[i].r * Math.Sin(Setting[i].theta) + Setting[i].r * Setting[i].r) / Setting[i].scale;
+                    Setting[i].a = Setting[i].r * Setting[i].r / Setting[i].scale;
+                    Setting[i].b1 = (2 * Setting[i].r * Setting[i].r - 8) / Setting[i].scale;
+                    Setting[i].b2 = (4 - 4 * Setting[i].r * Math.Sin(Setting[i].theta) + Setting[i].r * Setting[i].r) / Setting[i].scale;
 
                     // Only p[0], p[1], q[1] and q[2] are read before being overwritten in
                     // OnLineFilter, so only these are seeded.
-                    Setting[b].p[0] = Baseline;
-                    Setting[b].p[1] = Baseline;
+                    Setting[i].p[0] = Baseline;
+                    Setting[i].p[1] = Baseline;
 
-                    Setting[b].q[1] = Baseline;
+                    Setting[i].q[1] = Baseline;
 
-                    Setting[b].q[2] = Baseline;
+                    Setting[i].q[2] = Baseline;
                 }
                 else
                 {
 
-                    Setting[b].r = 2 * Math.Tan(Math.PI * Math.Abs(f3db));
-                    Setting[b].theta = Math.PI * (2 * b + 1) / (2 * npoles);
-                    Setting[b].scale = 4 + 4 * Setting[i].r * Math.Sin(Setting[i].theta) + Setting[i].r * Setting[i].r;
-                    Setting[b].a = 4 / Setting[i].scale;
-                    Setting[b].b1 = (2 * Setting[i].r * Setting[i].r - 8) / Setting[i].scale;
-                    Setting[b].b2 = (4 - 4 * Setting[i].r * Math.Sin(Setting[i].theta) + Setting[i].r * Setting[i].r) / Setting[i].scale;
+                    Setting[i].r = 2 * Math.Tan(Math.PI * Math.Abs(f3db));
+                    Setting[i].theta = Math.PI * (2 * i + 1) / (2 * npoles);
+                    Setting[i].scale = 4 + 4 * Setting[i].r * Math.Sin(Setting[i].theta) + Setting[i].r * Setting[i].r;
+                    Setting[i].a = 4 / Setting[i].scale;
+                    Setting[i].b1 = (2 * Setting[i].r * Setting[i].r - 8) / Setting[i].scale;
+                    Setting[i].b2 = (4 - 4 * Setting[i].r * Math.Sin(Setting[i].theta) + Setting[i].r * Setting[i].r) / Setting[i].scale;
 
-                    Setting[b].p[0] = Baseline;
-                    Setting[b].p[1] = Baseline;
+                    Setting[i].p[0] = Baseline;
+                    Setting[i].p[1] = Baseline;
 
-                    Setting[b].q[1] = Baseline;
+                    Setting[i].q[1] = Baseline;
 
-                    Setting[b].q[2] = Baseline;
+                    Setting[i].q[2] = Baseline;
                 }
             }
 
