@@ -14,9 +14,9 @@ namespace NorneTro
         /// All three forms are constructed when the class initializes, before Main runs, even
         /// though only one of them is ever shown.
         /// </summary>
-        public static NewExperiment frm1 = new NewExperiment();
-        public static TraceNewExperiment frm2 = new TraceNewExperiment();
-        public static CardioExperiment frm3 = new CardioExperiment();
+        public static NewExperiment NorneTroForm = new NewExperiment();
+        public static TraceNewExperiment NeuroTraceForm = new TraceNewExperiment();
+        public static CardioExperiment CardioForm = new CardioExperiment();
 
 
         [STAThread]
@@ -36,17 +36,17 @@ namespace NorneTro
             if (DataAcquisition.TraceOrCometOrCardio == 1)
             {
                 About.VersionCode = "NorneTro : Version 2.46,  November 26 ,  2012";
-                Application.Run(frm1);
+                Application.Run(NorneTroForm);
                 
             }
             if (DataAcquisition.TraceOrCometOrCardio == 0)
             {
                 About.VersionCode = "NeuroTrace : Version 1.84,  November 26 ,  2012";
-                Application.Run(frm2);
+                Application.Run(NeuroTraceForm);
             }
             // The cardio mode leaves About.VersionCode unset.
             if (DataAcquisition.TraceOrCometOrCardio == 2)
-                Application.Run(frm3);
+                Application.Run(CardioForm);
         }
 
     }

@@ -19,7 +19,7 @@ namespace NorneTro.Tests
             string Before = Environment.CurrentDirectory;
             Environment.CurrentDirectory = Folder;
             Ui.Post(() => typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
-            TraceNewExperiment Form1 = Program.frm2;
+            TraceNewExperiment Form1 = Program.NeuroTraceForm;
             for (int i = 0; i < 3000 && Form1.FirstLoad == 0; i++) System.Threading.Thread.Sleep(10);
             string Message = null, Title = null;
             SBscope[] Scope = null;
