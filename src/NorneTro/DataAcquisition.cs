@@ -171,13 +171,13 @@ namespace NorneTro
         /// </summary>
         private void SendFrame(byte[] Data)
         {
-            byte[] Frame = new byte[Data.Length + 3];
-            Frame[0] = 17;
-            Frame[1] = (byte)((Data.Length - 1) % 256);
-            Frame[2] = (byte)((Data.Length - 1) / 256);
-            Data.CopyTo(Frame, 3);
+            byte[] Bytes = new byte[Data.Length + 3];
+            Bytes[0] = 17;
+            Bytes[1] = (byte)((Data.Length - 1) % 256);
+            Bytes[2] = (byte)((Data.Length - 1) / 256);
+            Data.CopyTo(Bytes, 3);
             uint Written = 0;
-            USBportBStatus = USBportB.Write(Frame, Frame.Length, ref Written);
+            USBportBStatus = USBportB.Write(Bytes, Bytes.Length, ref Written);
         }
 
         private void Stim1_ValueChanged(object sender, EventArgs e)

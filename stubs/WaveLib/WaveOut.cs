@@ -51,8 +51,8 @@ namespace WaveLib
                     Fill(Buffer, Size);
                     Marshal.Copy(Buffer, Bytes, 0, Size);
                     if (!string.IsNullOrEmpty(Out))
-                        using (FileStream File1 = new FileStream(Out, FileMode.Append, FileAccess.Write))
-                            File1.Write(Bytes, 0, Size);
+                        using (FileStream OutFile = new FileStream(Out, FileMode.Append, FileAccess.Write))
+                            OutFile.Write(Bytes, 0, Size);
                     Played += Size;
                     long Wait = Played * 1000 / Format.nAvgBytesPerSec - Clock.ElapsedMilliseconds;
                     if (Wait > 0) Thread.Sleep((int)Wait);

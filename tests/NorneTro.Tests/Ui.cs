@@ -90,8 +90,8 @@ namespace NorneTro.Tests
 
         public static string[] Log(string Folder)
         {
-            string File1 = Path.Combine(Folder, "ftdi.log");
-            return File.Exists(File1) ? File.ReadAllLines(File1) : new string[0];
+            string LogFile = Path.Combine(Folder, "ftdi.log");
+            return File.Exists(LogFile) ? File.ReadAllLines(LogFile) : new string[0];
         }
 
         public static T Field<T>(object Owner, string Name)
