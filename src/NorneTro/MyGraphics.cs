@@ -3,9 +3,9 @@ using System;
 namespace NorneTro
 {
     /// <summary>
-    /// Draws into Screen3, a 32-bit pixel buffer with 4 bytes per pixel in blue, green, red, unused
-    /// order to match Format32bppRgb. Width is the pixel count along x and Height the count along
-    /// y, as Bitmap(Width, Height) shows.
+    /// Draws into PixelBuffer, 4 bytes per pixel in blue, green, red, unused order to match
+    /// Format32bppRgb. Width is the pixel count along x and Height the count along y, as
+    /// Bitmap(Width, Height) shows.
     /// </summary>
     class MyGraphics
     {
@@ -21,7 +21,7 @@ namespace NorneTro
         public int Width;
         public int Height;
 
-        public byte[] Screen3;
+        public byte[] PixelBuffer;
 
         public int bytes;
 
@@ -34,7 +34,7 @@ namespace NorneTro
             // which is black.
             bytes = Width * Height * 4;
 
-            Screen3 = new byte[bytes];
+            PixelBuffer = new byte[bytes];
         }
 
 
@@ -53,8 +53,8 @@ namespace NorneTro
                 System.Drawing.Imaging.PixelFormat.Format32bppRgb);
 
             // A single copy works because a 32bpp row has no padding. The bitmap stride therefore
-            // equals Width*4, and rows lie back to back as they do in Screen3.
-            System.Runtime.InteropServices.Marshal.Copy(Screen3, 0, BitmapData.Scan0, bytes);
+            // equals Width*4, and rows lie back to back as they do in PixelBuffer.
+            System.Runtime.InteropServices.Marshal.Copy(PixelBuffer, 0, BitmapData.Scan0, bytes);
 
             NewBitmap.UnlockBits(BitmapData);
            
@@ -68,10 +68,10 @@ namespace NorneTro
             // write lands in another row or throws.
             int index = x*4 + y* Width*4;
 
-            Screen3[index]     =   color.B;
-            Screen3[index + 1] =   color.G;
-            Screen3[index + 2] =   color.R;
-            Screen3[index + 3] = 255;
+            PixelBuffer[index]     =   color.B;
+            PixelBuffer[index + 1] =   color.G;
+            PixelBuffer[index + 2] =   color.R;
+            PixelBuffer[index + 3] = 255;
 
         }
 
@@ -303,7 +303,7 @@ namespace NorneTro
     
             // Sets only the green byte and leaves the others. Green drawn over red therefore sets
             // both channels to 255; clear to black first for pure colours.
-            Screen3[index + 1] = 255;
+            PixelBuffer[index + 1] = 255;
 
         }
 
@@ -311,12 +311,12 @@ namespace NorneTro
         {
             int index = x * 4 + y * Width * 4;
 
-            Screen3[index + 2]  = 255;
+            PixelBuffer[index + 2]  = 255;
 
         }
 
         /// <summary>
-        /// Fills Height rows of Width pixels, writing every byte of Screen3. The fourth byte is set
+        /// Fills Height rows of Width pixels, writing every byte of PixelBuffer. The fourth byte is set
         /// to 255, though Format32bppRgb ignores it.
         /// </summary>
         public void Clear(System.Drawing.Color color)
@@ -334,10 +334,10 @@ namespace NorneTro
                 for (j = 0; j < (Width); j++)
                 {
 
-                    Screen3[index] = color.B;
-                    Screen3[index + 1] = color.G;
-                    Screen3[index + 2] = color.R;
-                    Screen3[index + 3] = 255;
+                    PixelBuffer[index] = color.B;
+                    PixelBuffer[index + 1] = color.G;
+                    PixelBuffer[index + 2] = color.R;
+                    PixelBuffer[index + 3] = 255;
 
                     index = index + 4;
 

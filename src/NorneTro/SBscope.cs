@@ -69,7 +69,7 @@ namespace NorneTro
 		}
 		public Scope_Setting Setting = new Scope_Setting();
 		
-		public byte[] Screen3;
+		public byte[] PixelBuffer;
 		public int bytes;
 		
 		public struct SettingBarParam 
@@ -148,7 +148,7 @@ namespace NorneTro
 			Setting.VerticalOffset = Setting.ScopeGrid * (int)Math.Ceiling((double)Height/Setting.ScopeGrid/2);
 			// The buffer has 4 bytes per pixel (B,G,R,A), and each row is Width*4 bytes long.
 			bytes = Width * Height * 4;
-			Screen3 = new byte[bytes];
+			PixelBuffer = new byte[bytes];
 			PB1.MouseEnter += new EventHandler(this.MouseEnter);
 			PB1.MouseLeave += new EventHandler(this.PB1MouseLeave);
 			PB1.MouseDown += new MouseEventHandler(this.PB1MouseDown);
@@ -201,7 +201,7 @@ namespace NorneTro
 			Height = PB2.Height;
 			Setting.VerticalOffset = Setting.ScopeGrid * (int)Math.Ceiling((double)Height/Setting.ScopeGrid/2);
 			bytes = Width * Height * 4;
-			Screen3 = new byte[bytes];
+			PixelBuffer = new byte[bytes];
 			ParamNumbers1 = ParamNumbers;
 			
 			PB2.MouseMove += new MouseEventHandler(this.PB2MouseMove);
@@ -936,7 +936,7 @@ namespace NorneTro
 			Bitmap Bmp1 = new Bitmap(Width, Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
 			System.Drawing.Imaging.BitmapData bmpData1 = Bmp1.LockBits(new Rectangle(0,0,Width, Height), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
 			
-			Marshal.Copy(Screen3, 0, bmpData1.Scan0, bytes);
+			Marshal.Copy(PixelBuffer, 0, bmpData1.Scan0, bytes);
 			Bmp1.UnlockBits(bmpData1);
 
 			return Bmp1; 
@@ -948,10 +948,10 @@ namespace NorneTro
 			// Byte offset of pixel (x,y) in B,G,R,A order. x must be below Width and y below
 			// Height.
 			s=x*4+y*Width*4;
-			Screen3[s] = color.B;
-			Screen3[s+1] = color.G;
-			Screen3[s+2] = color.R;
-			Screen3[s+3] =255;
+			PixelBuffer[s] = color.B;
+			PixelBuffer[s+1] = color.G;
+			PixelBuffer[s+2] = color.R;
+			PixelBuffer[s+3] =255;
 		}
 		
 		public Pixel GetPixel(int x, int y) 
@@ -959,9 +959,9 @@ namespace NorneTro
 			Pixel p1;
 			int s=x*4+y*Width*4;
 			
-			p1.Blue=Screen3[s];
-			p1.Green=Screen3[s+1];
-			p1.Red=Screen3[s+2];
+			p1.Blue=PixelBuffer[s];
+			p1.Green=PixelBuffer[s+1];
+			p1.Red=PixelBuffer[s+2];
 			
 			return p1;
 		}
@@ -1179,7 +1179,7 @@ namespace NorneTro
 			int s;
 			s=x*4+y*Width*4;
 			
-			Screen3[s+1] = 255;
+			PixelBuffer[s+1] = 255;
 		}
 		/// <summary>
 		/// Sets only the red byte, so the result mixes with the colour already there.
@@ -1189,7 +1189,7 @@ namespace NorneTro
 			int s;
 			s=x*4+y*Width*4;
 			
-			Screen3[s+2] = 255;
+			PixelBuffer[s+2] = 255;
 		}
 		/// <summary>
 		/// Fills every pixel with the colour at full alpha.
@@ -1202,10 +1202,10 @@ namespace NorneTro
 			for(i=0;i<Height;i++) 		
 				for(j=0;j<Width;j++)
 				{
-					Screen3[p]=color.B;
-					Screen3[p+1]=color.G;
-					Screen3[p+2]=color.R;
-					Screen3[p+3]=255;
+					PixelBuffer[p]=color.B;
+					PixelBuffer[p+1]=color.G;
+					PixelBuffer[p+2]=color.R;
+					PixelBuffer[p+3]=255;
 					p=p+4;
 				}
 		}

@@ -10,8 +10,8 @@ using System.IO;
 namespace NorneTro
 {
     /// <summary>
-    /// Draws traces into the Screen3 pixel buffer and copies it to PB1, and draws a clickable
-    /// settings bar on PB2.
+    /// Draws traces into PixelBuffer and copies it to PB1, and draws a clickable settings bar on
+    /// PB2.
     /// </summary>
     public class TraceSBscope 
     {
@@ -102,7 +102,7 @@ namespace NorneTro
         public SettingBarParam[] SettingBarParameters = new SettingBarParam[1];
         private Pixel[][] Pixels;
         public int Width, Height;
-        public Byte[] Screen3;
+        public Byte[] PixelBuffer;
         public int bytes;
         private PictureBox PB1, PB2;
         public Filter LPF, HPF, NF;
@@ -142,7 +142,7 @@ namespace NorneTro
 
             // Four bytes per pixel, B, G, R, A, row after row. A row is Width*4 bytes long.
             bytes = Width * Height * 4;
-            Screen3 = new Byte[bytes];
+            PixelBuffer = new Byte[bytes];
 
             PB1.MouseEnter += new EventHandler(MouseEnter);
             PB1.MouseWheel += new MouseEventHandler(MouseWheel);
@@ -246,7 +246,7 @@ namespace NorneTro
             Setting.VerticalOffset = Setting.ScopeGrid * (int)Math.Ceiling((Double)Height / Setting.ScopeGrid / 2);
 
             bytes = Width * Height * 4;
-            Screen3 = new Byte[bytes];
+            PixelBuffer = new Byte[bytes];
 
             PB2.MouseMove += new MouseEventHandler(MouseMove);
             PB2.MouseDown += new MouseEventHandler(MouseDown);
@@ -280,7 +280,7 @@ namespace NorneTro
             Width = PB1.Width;
             Height = PB1.Height;
             bytes = Width * Height * 4;
-            Screen3 = new Byte[bytes];
+            PixelBuffer = new Byte[bytes];
             DrawScope();
         }
 
@@ -628,10 +628,10 @@ namespace NorneTro
         public Bitmap Image()
         {
             // Format32bppRgb ignores the fourth byte. Its stride is Width*4, so one block copy of
-            // Screen3 fills the bitmap.
+            // PixelBuffer fills the bitmap.
             Bitmap bitmap = new Bitmap(Width, Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             System.Drawing.Imaging.BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, Width, Height), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
-            System.Runtime.InteropServices.Marshal.Copy(Screen3, 0, bitmapData.Scan0, bytes);
+            System.Runtime.InteropServices.Marshal.Copy(PixelBuffer, 0, bitmapData.Scan0, bytes);
             bitmap.UnlockBits(bitmapData);
             return bitmap;
         }
@@ -641,19 +641,19 @@ namespace NorneTro
             // This is row-major addressing. With Width 400, pixel (3,2) starts at 3*4 + 2*400*4 =
             // 3212.
             int offset = x * 4 + y * Width * 4;
-            Screen3[offset++] = color.B;     //B
-            Screen3[offset++] = color.G;     //G
-            Screen3[offset++] = color.R;     //R
-            Screen3[offset++] = 255;          //A
+            PixelBuffer[offset++] = color.B;     //B
+            PixelBuffer[offset++] = color.G;     //G
+            PixelBuffer[offset++] = color.R;     //R
+            PixelBuffer[offset++] = 255;          //A
         }
 
         public Pixel GetPixel(int x, int y)
         {
             Pixel color;
             int offset = x * 4 + y * Width * 4;
-            color.Blue = Screen3[offset];     //B
-            color.Green = Screen3[offset + 1];     //G
-            color.Red = Screen3[offset + 2];     //R
+            color.Blue = PixelBuffer[offset];     //B
+            color.Green = PixelBuffer[offset + 1];     //G
+            color.Red = PixelBuffer[offset + 2];     //R
             return color;
         }
 
@@ -806,14 +806,14 @@ namespace NorneTro
             int offset = x * 4 + y * Width * 4;
             // Sets only the green byte, so it mixes with the existing colour instead of replacing
             // it.
-            Screen3[offset + 1] = 255;     //G
+            PixelBuffer[offset + 1] = 255;     //G
         }
 
         public void SetRedPixel(int x, int y)
         {
             int offset = x * 4 + y * Width * 4;
             // Sets only the red byte, so it mixes with the existing colour.
-            Screen3[offset + 2] = 255;     //R
+            PixelBuffer[offset + 2] = 255;     //R
         }
         public void Clear(Color color)
         {
@@ -822,10 +822,10 @@ namespace NorneTro
             for (j = 0; j < Height; j++)
                 for (i = 0; i < Width; i++)
                 {
-                    Screen3[offset++] = color.B;     //B
-                    Screen3[offset++] = color.G;     //G
-                    Screen3[offset++] = color.R;     //R
-                    Screen3[offset++] = 255;          //A
+                    PixelBuffer[offset++] = color.B;     //B
+                    PixelBuffer[offset++] = color.G;     //G
+                    PixelBuffer[offset++] = color.R;     //R
+                    PixelBuffer[offset++] = 255;          //A
                 }
         }
 

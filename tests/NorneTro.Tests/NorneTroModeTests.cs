@@ -118,7 +118,7 @@ namespace NorneTro.Tests
                 Assert.True(Shows(Ui.Field<PictureBox>(Form1, "pictureBox7"), Color.Yellow));
                 Assert.True(Shows(Ui.Field<PictureBox>(Form1, "pictureBox8"), Color.Yellow));
                 foreach (SBscope Spike in new[] { Form1.Scope[1], Form1.Scope[2] })
-                    Assert.Contains(Spike.Screen3.Where((b, i) => i % 4 == 1), b => b == 255);
+                    Assert.Contains(Spike.PixelBuffer.Where((b, i) => i % 4 == 1), b => b == 255);
             });
         }
 

@@ -52,7 +52,7 @@ namespace NorneTro.Tests
                 Assert.Equal(900, Expected[0].Length);
                 Assert.Equal(Expected[0], Files.Trace(Path.Combine(Folder, "rec-1.Trace")));
                 Assert.Equal(Expected[1], Files.Trace(Path.Combine(Folder, "rec-2.Trace")));
-                Assert.Contains(Scope[0].Screen3.Select((b, i) => i % 4 == 1 && b == 255), x => x);
+                Assert.Contains(Scope[0].PixelBuffer.Select((b, i) => i % 4 == 1 && b == 255), x => x);
                 Assert.Equal(new[] { "B 11 00 00 02", "B 11 00 00 01" }, Ui.Log(Folder).Skip(6).Where(l => l.StartsWith("B 11 00 00")));
             });
         }
