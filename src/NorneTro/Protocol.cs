@@ -204,9 +204,9 @@ namespace NorneTro
         private System.Windows.Forms.CheckBox OT1checkBox;
         private System.Windows.Forms.Label label38;
         private System.Windows.Forms.GroupBox groupBox15;
-        private System.Windows.Forms.CheckedListBox Tiger2checkedList;
+        private System.Windows.Forms.CheckedListBox Trigger2checkedList;
         private System.Windows.Forms.Label label46;
-        private System.Windows.Forms.CheckedListBox Tiger1checkedList;
+        private System.Windows.Forms.CheckedListBox Trigger1checkedList;
         private System.Windows.Forms.Label label47;
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.GroupBox groupBox1;
@@ -1750,9 +1750,9 @@ namespace NorneTro
                 {
                     index = MixercomboBox.SelectedIndex * 21 + Tg * 6 + i;
                     if (Tg == 0)
-                        Tiger1checkedList.SetItemChecked(i, Advancedmix[index]);
+                        Trigger1checkedList.SetItemChecked(i, Advancedmix[index]);
                     if (Tg == 1)
-                        Tiger2checkedList.SetItemChecked(i, Advancedmix[index]);
+                        Trigger2checkedList.SetItemChecked(i, Advancedmix[index]);
                 }
             }
             OT1checkBox.Checked = (Advancedmix[MixercomboBox.SelectedIndex * 21 + 12]);
@@ -1789,7 +1789,7 @@ namespace NorneTro
         /// e.NewValue. The slot is the selected output times 21 plus the checked item's index,
         /// also when Updateview checks the items.
         /// </summary>
-        private void Tiger1checkedList_ItemCheck(object sender, ItemCheckEventArgs e)
+        private void Trigger1checkedList_ItemCheck(object sender, ItemCheckEventArgs e)
         {
             int index;
             index = MixercomboBox.SelectedIndex * 21 + e.Index;
@@ -1808,7 +1808,7 @@ namespace NorneTro
             }
         }
 
-        private void Tiger2checkedList_ItemCheck(object sender, ItemCheckEventArgs e)
+        private void Trigger2checkedList_ItemCheck(object sender, ItemCheckEventArgs e)
         {
             int index;
             // Trigger 2 sources sit 6 slots after trigger 1, at 6 to 11.
@@ -1845,13 +1845,13 @@ namespace NorneTro
                     for (i = 0; i < 6; i++)
                     {
                         if (Tg == 0)
-                            Tiger1checkedList.SetItemChecked(i, false);
+                            Trigger1checkedList.SetItemChecked(i, false);
                         if (Tg == 1)
-                            Tiger2checkedList.SetItemChecked(i, false);
+                            Trigger2checkedList.SetItemChecked(i, false);
                     }
                 }
-                Tiger1checkedList.SelectedIndex = -1;
-                Tiger2checkedList.SelectedIndex = -1;
+                Trigger1checkedList.SelectedIndex = -1;
+                Trigger2checkedList.SelectedIndex = -1;
 
                 OT1checkBox.Checked = false;
                 OT2checkBox.Checked = false;
@@ -2014,7 +2014,7 @@ namespace NorneTro
         {
         }
 
-        private void Tiger1checkedList_SelectedIndexChanged(object sender, EventArgs e)
+        private void Trigger1checkedList_SelectedIndexChanged(object sender, EventArgs e)
         {
             
         }
@@ -2042,8 +2042,8 @@ namespace NorneTro
         {
             Updateview();
 
-            Tiger1checkedList.SelectedIndex = -1;
-            Tiger2checkedList.SelectedIndex = -1;
+            Trigger1checkedList.SelectedIndex = -1;
+            Trigger2checkedList.SelectedIndex = -1;
 
             AdvancedFixedCurrent1.Enabled = false;
             AdvancedFixedCurrent2.Enabled = false;
@@ -2261,9 +2261,9 @@ namespace NorneTro
             this.AdvancedCurrent2 = new System.Windows.Forms.NumericUpDown();
             this.AdvancedFixedCurrent2 = new System.Windows.Forms.CheckBox();
             this.groupBox15 = new System.Windows.Forms.GroupBox();
-            this.Tiger2checkedList = new System.Windows.Forms.CheckedListBox();
+            this.Trigger2checkedList = new System.Windows.Forms.CheckedListBox();
             this.label46 = new System.Windows.Forms.Label();
-            this.Tiger1checkedList = new System.Windows.Forms.CheckedListBox();
+            this.Trigger1checkedList = new System.Windows.Forms.CheckedListBox();
             this.label47 = new System.Windows.Forms.Label();
             this.groupBox10 = new System.Windows.Forms.GroupBox();
             this.groupBox6 = new System.Windows.Forms.GroupBox();
@@ -3650,9 +3650,9 @@ namespace NorneTro
             // 
             // groupBox15
             // 
-            this.groupBox15.Controls.Add(this.Tiger2checkedList);
+            this.groupBox15.Controls.Add(this.Trigger2checkedList);
             this.groupBox15.Controls.Add(this.label46);
-            this.groupBox15.Controls.Add(this.Tiger1checkedList);
+            this.groupBox15.Controls.Add(this.Trigger1checkedList);
             this.groupBox15.Controls.Add(this.label47);
             this.groupBox15.Location = new System.Drawing.Point(21, 19);
             this.groupBox15.Name = "groupBox15";
@@ -3661,21 +3661,21 @@ namespace NorneTro
             this.groupBox15.TabStop = false;
             this.groupBox15.Text = "And Mixer";
             // 
-            // Tiger2checkedList
+            // Trigger2checkedList
             // 
-            this.Tiger2checkedList.FormattingEnabled = true;
-            this.Tiger2checkedList.Items.AddRange(new object[] {
+            this.Trigger2checkedList.FormattingEnabled = true;
+            this.Trigger2checkedList.Items.AddRange(new object[] {
             "Pattern 1",
             "Pattern 2",
             "Pattern 3",
             "Pattern 4",
             "Digital Input 1",
             "Digital Input 2"});
-            this.Tiger2checkedList.Location = new System.Drawing.Point(140, 40);
-            this.Tiger2checkedList.Name = "Tiger2checkedList";
-            this.Tiger2checkedList.Size = new System.Drawing.Size(97, 94);
-            this.Tiger2checkedList.TabIndex = 149;
-            this.Tiger2checkedList.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.Tiger2checkedList_ItemCheck);
+            this.Trigger2checkedList.Location = new System.Drawing.Point(140, 40);
+            this.Trigger2checkedList.Name = "Trigger2checkedList";
+            this.Trigger2checkedList.Size = new System.Drawing.Size(97, 94);
+            this.Trigger2checkedList.TabIndex = 149;
+            this.Trigger2checkedList.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.Trigger2checkedList_ItemCheck);
             // 
             // label46
             // 
@@ -3685,22 +3685,22 @@ namespace NorneTro
             this.label46.TabIndex = 197;
             this.label46.Text = "Output Triger 2";
             // 
-            // Tiger1checkedList
+            // Trigger1checkedList
             // 
-            this.Tiger1checkedList.FormattingEnabled = true;
-            this.Tiger1checkedList.Items.AddRange(new object[] {
+            this.Trigger1checkedList.FormattingEnabled = true;
+            this.Trigger1checkedList.Items.AddRange(new object[] {
             "Pattern 1",
             "Pattern 2",
             "Pattern 3",
             "Pattern 4",
             "Digital Input 1",
             "Digital Input 2"});
-            this.Tiger1checkedList.Location = new System.Drawing.Point(12, 40);
-            this.Tiger1checkedList.Name = "Tiger1checkedList";
-            this.Tiger1checkedList.Size = new System.Drawing.Size(97, 94);
-            this.Tiger1checkedList.TabIndex = 148;
-            this.Tiger1checkedList.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.Tiger1checkedList_ItemCheck);
-            this.Tiger1checkedList.SelectedIndexChanged += new System.EventHandler(this.Tiger1checkedList_SelectedIndexChanged);
+            this.Trigger1checkedList.Location = new System.Drawing.Point(12, 40);
+            this.Trigger1checkedList.Name = "Trigger1checkedList";
+            this.Trigger1checkedList.Size = new System.Drawing.Size(97, 94);
+            this.Trigger1checkedList.TabIndex = 148;
+            this.Trigger1checkedList.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.Trigger1checkedList_ItemCheck);
+            this.Trigger1checkedList.SelectedIndexChanged += new System.EventHandler(this.Trigger1checkedList_SelectedIndexChanged);
             // 
             // label47
             // 

@@ -1401,7 +1401,7 @@ namespace NorneTro
 
         }
 
-        private void Tiger1checkedList_SelectedIndexChanged(object sender, EventArgs e)
+        private void Trigger1checkedList_SelectedIndexChanged(object sender, EventArgs e)
         {
 
         }
